@@ -1,0 +1,13 @@
+namespace GraphBuilderLib
+{
+    using System.Runtime.InteropServices;
+    using System.Runtime.CompilerServices;
+    
+    
+    [StructLayout(LayoutKind.Sequential, Pack=8)]
+    public struct _ULARGE_INTEGER
+    {
+        
+        public ulong QuadPart;
+    }
+}

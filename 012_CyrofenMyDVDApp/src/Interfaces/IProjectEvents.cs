@@ -1,0 +1,4 @@
+namespace Cyrofen.MyDVDApp.Interfaces
+{
+    public delegate void ProjectEventHandler();
+}

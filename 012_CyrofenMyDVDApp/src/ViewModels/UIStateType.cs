@@ -1,0 +1,12 @@
+namespace Cyrofen.MyDVDApp.ViewModels
+{
+    public enum UIStateType
+    {
+        Normal,
+        Progress,
+        ErrorDuringProgress,
+        ErrorAtStart,
+        Complete,
+        Cancel
+    }
+}

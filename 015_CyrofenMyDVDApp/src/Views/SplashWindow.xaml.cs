@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using Cyrofen.MyDVDApp.ViewModels;
+using Microsoft.Win32;
+
+
+namespace Cyrofen.MyDVDApp.Views
+{
+    /// <summary>
+    /// Interaction logic for SplashWindow.xaml
+    /// </summary>
+    public partial class SplashWindow : Window
+    {
+        private readonly SplashWindowViewModel _VM;
+        public SplashWindow(SplashWindowViewModel vm)
+        {
+            DataContext = _VM = vm;
+            InitializeComponent();
+  			if (UECustBrandResource.Instance.SplashImageSource != null)
+			{
+				this.splashImage.Source = UECustBrandResource.Instance.SplashImageSource;
+			}
+        }
+    }
+}
