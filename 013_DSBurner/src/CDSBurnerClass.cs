@@ -149,5 +149,29 @@ namespace DSBurner {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void SetAutoEjectFlag([System.Runtime.InteropServices.InAttribute()] bool bIsRecording);
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_PlasmaEventEventHandler PlasmaEvent;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_StateChangedEventHandler StateChanged;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_TimerEventHandler Timer;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_ProgressEventHandler Progress;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_ErrorEventHandler Error;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_TempDirChangedEventHandler TempDirChanged;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_DeviceStatusEventHandler DeviceStatus;
+
+        [method: System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event DSBurner._IDSBurnerEvents_PreEncodeEventHandler PreEncode;
     }
 }

@@ -683,7 +683,7 @@ namespace DSBurner
         public void Dispose()
         {
             // Runs the finalization logic now, on the calling thread.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // The finalization logic has already run, so the garbage collector is told not to call
             // the finalizer again for this instance.
             System.GC.SuppressFinalize(this);

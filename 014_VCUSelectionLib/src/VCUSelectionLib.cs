@@ -10,6 +10,11 @@ namespace VCUSelectionLib
 	public interface IVCUSelection
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1)]
+		[return: MarshalAs(UnmanagedType.U4)]
+		uint get_SelectionCount([In][MarshalAs(UnmanagedType.U4)] uint dwVCST);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(2)]
 		[return: MarshalAs(UnmanagedType.U4)]
 		uint GetSelection([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In] int index);

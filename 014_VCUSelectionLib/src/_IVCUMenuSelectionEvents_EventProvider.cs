@@ -125,7 +125,7 @@ namespace VCUSelectionLib {
         /// Runs Finalize at once and suppresses the later finalizer call.
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

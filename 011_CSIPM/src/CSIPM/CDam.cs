@@ -7,7 +7,6 @@
  */
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using System.Windows.Interop;
 
 using MSXML2;
 using IXMLDOMDocument = MSXML2.IXMLDOMDocument;

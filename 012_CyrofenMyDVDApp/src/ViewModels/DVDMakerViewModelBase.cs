@@ -607,7 +607,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         }
         private void OnBurningProgress(DSBurnerStates state, int lPercent, int lTotalPercent)
         {
-            if (this.BurningUIState == UIStateType.Complete || state == DSBurnerStates.DSBURNER_STATE_INFORMATION_CACHING)
+            if (this.BurningUIState == UIStateType.Complete || state == DSBurnerStates.BurnerState_GrabbingThumb)
                 return;
             if (_CancelByUser || lPercent == 99 || lPercent == 100)
                 return;
@@ -664,7 +664,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
             string stateString = string.Format("{0} changed.", state);
             System.Diagnostics.Debug.WriteLine(stateString);
-            if (state == DSBurnerStates.DSBURNER_STATE_CLOSED)
+            if (state == DSBurnerStates.BurnerState_Completed)
             {
                 if (!_HasError && !_CancelByUser)
                 {
@@ -711,7 +711,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     ClearBurnTask();
                 }
             }
-            else if (state == DSBurnerStates.DSBURNER_STATE_CANCELED && !_HasError)
+            else if (state == DSBurnerStates.BurnerState_Aborting && !_HasError)
             {
                 if(_AppController.LastProjectType == MyDVDProjectType.BlurayProject)
                     _CancelByUser = true;
