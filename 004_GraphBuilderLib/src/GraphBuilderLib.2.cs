@@ -104,9 +104,9 @@ namespace GraphBuilderLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void InitWebReport([In, MarshalAs(UnmanagedType.IUnknown)] object piUnkWebReport);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SetObbezoRawDataSupport([In] int CanSupport);
+        public virtual extern void SetLumanateRawDataSupport([In] int CanSupport);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetObbezoRawDataSupport(out int CanSupport);
+        public virtual extern void GetLumanateRawDataSupport(out int CanSupport);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetFlushDeviceTimes([In] int lFlushTimes);
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -546,6 +546,41 @@ namespace GraphBuilderLib {
             }
         }
 
+        event IVCEGraphManagerEvents_NotifyGraphStateEventHandler IVCEGraphManagerEvents_Event.NotifyGraphState {
+            add { this.add_NotifyGraphState(value); }
+            remove { this.remove_NotifyGraphState(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyGraphPositionEventHandler IVCEGraphManagerEvents_Event.NotifyGraphPosition {
+            add { this.add_NotifyGraphPosition(value); }
+            remove { this.remove_NotifyGraphPosition(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyMsgEventHandler IVCEGraphManagerEvents_Event.NotifyMsg {
+            add { this.add_NotifyMsg(value); }
+            remove { this.remove_NotifyMsg(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyGraphEventEventHandler IVCEGraphManagerEvents_Event.NotifyGraphEvent {
+            add { this.add_NotifyGraphEvent(value); }
+            remove { this.remove_NotifyGraphEvent(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyPlaybackCompleteEventHandler IVCEGraphManagerEvents_Event.NotifyPlaybackComplete {
+            add { this.add_NotifyPlaybackComplete(value); }
+            remove { this.remove_NotifyPlaybackComplete(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyPlaybackErrorEventHandler IVCEGraphManagerEvents_Event.NotifyPlaybackError {
+            add { this.add_NotifyPlaybackError(value); }
+            remove { this.remove_NotifyPlaybackError(value); }
+        }
+
+        event IVCEGraphManagerEvents_NotifyDiskSpaceEventHandler IVCEGraphManagerEvents_Event.NotifyDiskSpace {
+            add { this.add_NotifyDiskSpace(value); }
+            remove { this.remove_NotifyDiskSpace(value); }
+        }
+
         /// <summary>
         /// The container is cast to IConnectionPointContainer at once, so an object without that
         /// interface throws InvalidCastException here rather than at the first add. No connection
@@ -556,7 +591,7 @@ namespace GraphBuilderLib {
         }
 
         public void Dispose() {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -208,5 +208,26 @@ namespace GraphBuilderLib
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         virtual public extern void GetStereoPreviewType(out uint pDWOptions);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyGraphStateEventHandler NotifyGraphState;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyGraphPositionEventHandler NotifyGraphPosition;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyMsgEventHandler NotifyMsg;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyGraphEventEventHandler NotifyGraphEvent;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyPlaybackCompleteEventHandler NotifyPlaybackComplete;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyPlaybackErrorEventHandler NotifyPlaybackError;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        virtual public extern event IVCEGraphManagerEvents_NotifyDiskSpaceEventHandler NotifyDiskSpace;
     }
 }

@@ -153,4 +153,7 @@ _IDSPrevCtrlEvents_Event
   [DispId(33)]
   [MethodImpl(MethodImplOptions.InternalCall)]
   public virtual extern void IsMenuPlaying([Out] out bool pbIsMenuPlaying);
+
+  [method: MethodImpl(MethodImplOptions.InternalCall)]
+  public virtual extern event _IDSPrevCtrlEvents_MyEventEventHandler MyEvent;
 }

@@ -87,6 +87,12 @@ namespace DSSizeEstimator
             }
         }
 
+        event _IDSSizeEstimatorEvents_ProjectSizeChangedEventHandler _IDSSizeEstimatorEvents_Event.ProjectSizeChanged
+        {
+            add { add_ProjectSizeChanged(value); }
+            remove { remove_ProjectSizeChanged(value); }
+        }
+
         public _IDSSizeEstimatorEvents_EventProvider(object connectionPointContainer)
         {
             // The cast happens here, so an object that does not implement
@@ -97,7 +103,7 @@ namespace DSSizeEstimator
 
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }

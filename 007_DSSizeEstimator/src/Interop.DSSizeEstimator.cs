@@ -52,6 +52,8 @@ namespace DSSizeEstimator
 
         [DispId(6)]
         public extern virtual void ForceSizeRecalculation();
+
+        public extern virtual event _IDSSizeEstimatorEvents_ProjectSizeChangedEventHandler ProjectSizeChanged;
     }
 
     /// <summary>

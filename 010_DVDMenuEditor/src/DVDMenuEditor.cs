@@ -294,6 +294,24 @@ namespace DVDMenuEditor
             }
         }
         
+        event IDSMenuEditorEvents_OnEnterTextEditModeEventHandler IDSMenuEditorEvents_Event.OnEnterTextEditMode
+        {
+            add { this.add_OnEnterTextEditMode(value); }
+            remove { this.remove_OnEnterTextEditMode(value); }
+        }
+        
+        event IDSMenuEditorEvents_OnExitTextEditModeEventHandler IDSMenuEditorEvents_Event.OnExitTextEditMode
+        {
+            add { this.add_OnExitTextEditMode(value); }
+            remove { this.remove_OnExitTextEditMode(value); }
+        }
+        
+        event IDSMenuEditorEvents_ViewChangedEventHandler IDSMenuEditorEvents_Event.ViewChanged
+        {
+            add { this.add_ViewChanged(value); }
+            remove { this.remove_ViewChanged(value); }
+        }
+        
         /// <summary>
         /// Only records a weak reference; no COM call happens until the first handler is added. The
         /// cast throws InvalidCastException if the container does not implement
@@ -420,6 +438,36 @@ namespace DVDMenuEditor
         [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
         public virtual extern void GetGridMovement([In] ref int pbGridMove);
 
+        [DispId(23)]
+        public virtual extern ulong isEditMode
+        {
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(23)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(23)]
+            set;
+        }
+
+        [DispId(24)]
+        public virtual extern int isSnapGrid
+        {
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(24)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(24)]
+            set;
+        }
+
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(25)]
+        public virtual extern void SetMute([In] int bMute);
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IDSMenuEditorEvents_OnEnterTextEditModeEventHandler OnEnterTextEditMode;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IDSMenuEditorEvents_OnExitTextEditModeEventHandler OnExitTextEditMode;
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event IDSMenuEditorEvents_ViewChangedEventHandler ViewChanged;
+
     }
     
     /// <summary>
@@ -499,6 +547,27 @@ namespace DVDMenuEditor
 
         [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
         void GetGridMovement([In] ref int pbGridMove);
+
+        [DispId(23)]
+        ulong isEditMode
+        {
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(23)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(23)]
+            set;
+        }
+
+        [DispId(24)]
+        int isSnapGrid
+        {
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(24)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(24)]
+            set;
+        }
+
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(25)]
+        void SetMute([In] int bMute);
 }
     
     /// <summary>
