@@ -1448,12 +1448,12 @@ namespace SbdDataLib
 
 
         /// <summary>
-        /// Runs the instance's Finalize logic directly and then tells the garbage collector not to
-        /// finalize this object again.
+        /// Runs the instance's Finalize logic through reflection, as it is protected, and then tells
+        /// the garbage collector not to finalize this object again.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Stops the runtime from queuing this object for finalization, since the cleanup has
             // just been run by Finalize above.
             GC.SuppressFinalize(this);

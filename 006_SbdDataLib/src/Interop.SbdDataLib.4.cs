@@ -322,7 +322,7 @@ namespace SbdDataLib {
     }
     
     [StructLayout(LayoutKind.Sequential, Pack=8)]
-    public struct __MIDL___MIDL_itf_SbdData_0001_0064_0001 {
+    public struct SBDSettings {
         
         public uint dwType;
         
@@ -351,7 +351,7 @@ namespace SbdDataLib {
     }
     
     [StructLayout(LayoutKind.Sequential, Pack=8)]
-    public struct __MIDL___MIDL_itf_SbdData_0001_0064_0004 {
+    public struct MetaDataObjectInfo {
         
         public __MIDL___MIDL_itf_SbdData_0001_0064_0002 m_enCategory;
         

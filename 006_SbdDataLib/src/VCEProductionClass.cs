@@ -8,7 +8,7 @@ namespace SbdDataLib
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComConversionLoss, Guid("A4F79CDC-20DA-4A52-9BF6-C7787C667965"), ComSourceInterfaces("SbdDataLib.IVCEProductionDataEvents\0\0")]
-    public class VCEProductionClass : IVCEProductionData, VCEProduction, IVCEProductionDataEvents_Event, IEditData, IMarker
+    public partial class VCEProductionClass : IVCEProductionData, VCEProduction, IVCEProductionDataEvents_Event, IEditData, IMarker
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void LoadProduction([MarshalAs(UnmanagedType.BStr), In] string bsFileName, [In] int nStart);

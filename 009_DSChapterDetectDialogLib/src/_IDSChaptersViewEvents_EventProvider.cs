@@ -408,12 +408,12 @@ using System.Collections;
         }
 
         /// <summary>
-        /// Runs the finalization step directly and then tells the runtime not to run it again for
-        /// this instance.
+        /// Runs the finalization step through reflection, as it is protected, and then tells the
+        /// runtime not to run it again for this instance.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

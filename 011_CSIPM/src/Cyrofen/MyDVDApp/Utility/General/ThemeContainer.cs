@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
-using Cyrofen.MyDVDApp.UtilityWrapper;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Windows.Media.Imaging;

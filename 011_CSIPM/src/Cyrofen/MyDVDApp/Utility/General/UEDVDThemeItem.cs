@@ -186,6 +186,45 @@ namespace Cyrofen.MyDVDApp.Utility.General
                 SetProperty(ref _bIsExpaned, value, "IsExpaned");
             }
         }
+        private UEDVDThemeItemKind _SelectedChapterOrMenu;
+        public UEDVDThemeItemKind SelectedChapterOrMenu
+        {
+            get
+            {
+                return _SelectedChapterOrMenu;
+            }
+            set
+            {
+                SetProperty(ref _SelectedChapterOrMenu, value, "SelectedChapterOrMenu");
+            }
+        }
+
+        private string _MenuMotionPath;
+        public string MenuMotionPath
+        {
+            get
+            {
+                return _MenuMotionPath;
+            }
+            set
+            {
+                SetProperty(ref _MenuMotionPath, value, "MenuMotionPath");
+            }
+        }
+
+        private string _ChapterMotionPath;
+        public string ChapterMotionPath
+        {
+            get
+            {
+                return _ChapterMotionPath;
+            }
+            set
+            {
+                SetProperty(ref _ChapterMotionPath, value, "ChapterMotionPath");
+            }
+        }
+
         private UEThemeStyle _uThemeStyle;
         public UEThemeStyle ThemeStyle
         {
@@ -218,6 +257,7 @@ namespace Cyrofen.MyDVDApp.Utility.General
                             ThemeTitle + "_chapm.png");
                 if (File.Exists(sPath))
                     ChapterThumbnailPath = sPath;
+                SetMotionPaths(Path.GetDirectoryName(themePath), ThemeTitle);
                 return;
             }
             string themeFileName = Path.GetFileNameWithoutExtension(themePath);
@@ -279,6 +319,27 @@ namespace Cyrofen.MyDVDApp.Utility.General
                 if (!string.IsNullOrEmpty(MainMenuThumbnailPath) && !string.IsNullOrEmpty(ThemeThumbnailPath) && !string.IsNullOrEmpty(ChapterThumbnailPath))
                 {
                     break;
+                }
+            }
+            SetMotionPaths(themeFolder, themeFileName);
+        }
+
+        /// <summary>
+        /// The motion previews are the video files named as the menu thumbnails
+        /// </summary>
+        private void SetMotionPaths(string themeFolder, string themeFileName)
+        {
+            foreach (string sPath in Directory.GetFiles(themeFolder, string.Format("{0}_*.*", themeFileName)))
+            {
+                if (!UtilityFunction.isVideoFile(sPath))
+                    continue;
+                if (sPath.IndexOf("_mainm.") > 0)
+                {
+                    MenuMotionPath = sPath;
+                }
+                else if (sPath.IndexOf("_chapm.") > 0)
+                {
+                    ChapterMotionPath = sPath;
                 }
             }
         }

@@ -8,8 +8,15 @@ namespace Cyrofen.MyDVDApp.Utility.General
 
     public enum UEDVDThemeItemKind
     {
-        Theme,
-        MainMenu,
-        Chapter
+        nonekind,
+        themekind,
+        menukind,
+        chapterkind
+    };
+
+    public enum UEDVDThemeApplyThemeKind
+    {
+        applySingle,
+        applyAll
     };
 }
