@@ -209,7 +209,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                         dti.SelectedChapterOrMenu = dvdkind;
 
                         SetThemeItemInfo(dti, dvdkind);
-
+                        UEDVDThemeChanged(this, new UEDVDThemeItemSelectionChangedArge() { ThemeItem = dti, SelectedThemeItemKind = dvdkind });
                     }
                 }
             }

@@ -581,6 +581,12 @@ namespace Cyrofen.MyDVDApp.Properties {
             }
         }
         
+        public static string Drag_Intro_Video_Label {
+            get {
+                return ResourceManager.GetString("Drag_Intro_Video_Label", resourceCulture);
+            }
+        }
+        
         public static string Drag_Movies_Label {
             get {
                 return ResourceManager.GetString("Drag_Movies_Label", resourceCulture);
@@ -1361,9 +1367,27 @@ namespace Cyrofen.MyDVDApp.Properties {
             }
         }
         
+        public static string Tooltip_Of_Apply_Theme {
+            get {
+                return ResourceManager.GetString("Tooltip_Of_Apply_Theme", resourceCulture);
+            }
+        }
+        
+        public static string Tooltip_Of_Apply_ThemeToAll {
+            get {
+                return ResourceManager.GetString("Tooltip_Of_Apply_ThemeToAll", resourceCulture);
+            }
+        }
+        
         public static string Tooltip_Of_Burn_Project {
             get {
                 return ResourceManager.GetString("Tooltip_Of_Burn_Project", resourceCulture);
+            }
+        }
+        
+        public static string Tooltip_Of_Dynamic_Theme {
+            get {
+                return ResourceManager.GetString("Tooltip_Of_Dynamic_Theme", resourceCulture);
             }
         }
         
@@ -1382,6 +1406,18 @@ namespace Cyrofen.MyDVDApp.Properties {
         public static string Tooltip_Of_Save_Disc_Image {
             get {
                 return ResourceManager.GetString("Tooltip_Of_Save_Disc_Image", resourceCulture);
+            }
+        }
+        
+        public static string Tooltip_Of_Toggle_MenuEditor {
+            get {
+                return ResourceManager.GetString("Tooltip_Of_Toggle_MenuEditor", resourceCulture);
+            }
+        }
+        
+        public static string Tooltip_Of_Toggle_Tree {
+            get {
+                return ResourceManager.GetString("Tooltip_Of_Toggle_Tree", resourceCulture);
             }
         }
         

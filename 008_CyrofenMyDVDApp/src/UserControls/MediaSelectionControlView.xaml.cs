@@ -1,12 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Cyrofen.MediaManager.UIControlForMyDVD;
 using Cyrofen.MyDVDApp.Properties;
 using Cyrofen.MyDVDApp.Utility;
 using Cyrofen.MyDVDApp.ViewModels;
 using Cyrofen.MyDVDApp.Interfaces;
-using UEUMC;
 
 namespace Cyrofen.MyDVDApp.UserControls
 {
@@ -29,7 +27,7 @@ namespace Cyrofen.MyDVDApp.UserControls
         {
             if(obj !=null)
             {
-                if(obj.fileItemType == UEMediaExp.UEShowMediaFileType.Type_File)
+                if(obj.fileItemType == UEMediaExp.UEShowMediaFileType.Video)
                 {
                     _VM.PreviewMedia(obj.fullFileName);
                 }

@@ -12,7 +12,6 @@ using DVDMenuEditor;
 using Cyrofen.MyDVDApp.Models;
 using System.Collections.ObjectModel;
 using Cyrofen.MyDVDApp.ViewModels;
-using Cyrofen.MyDVDApp.Models.Undo;
 
 namespace Cyrofen.MyDVDApp.UserControls
 {
@@ -125,7 +124,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                         UEDVDMenuTreeItemData treeItemData = (e.OriginalSource as FrameworkElement).DataContext as UEDVDMenuTreeItemData;
                         if (treeItemData.HasBeenSetData)
                         {
-                            if (treeItemData.DSMenuNodeType != UEDVDMenuTreeNodeType.DSMenuNodeTypeRoot)
+                            if (treeItemData.DSMenuNodeType != UEDVDMenuTreeNodeType.RootNode)
                             {
                                 treeItemData.EditNodeTitleMode = true;
                                 //begin to get focus of this
@@ -180,7 +179,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                             return;
                         }
 
-                        if (treeItemData2.DSMenuNodeType == UEDVDMenuTreeNodeType.DSMenuNodeTypeRoot)
+                        if (treeItemData2.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                         {
                             e.Handled = true;
                             return;
@@ -251,7 +250,7 @@ namespace Cyrofen.MyDVDApp.UserControls
 
                 if (null != uiElement)
                 {
-                    if (slectedTreeItemData.HasBeenSetData && (slectedTreeItemData.DSMenuNodeType != UEDVDMenuTreeNodeType.DSMenuNodeTypeRoot))
+                    if (slectedTreeItemData.HasBeenSetData && (slectedTreeItemData.DSMenuNodeType != UEDVDMenuTreeNodeType.RootNode))
                     {
                         uiElement.Visibility = Visibility.Visible;
                     }
@@ -303,8 +302,8 @@ namespace Cyrofen.MyDVDApp.UserControls
                     {
                         UEDVDMenuTreeNodeType nodeType = itemData.DSMenuNodeType;
                         //if click the chapterLabel's contextMenu, set Handled is true;
-                        if (nodeType == UEDVDMenuTreeNodeType.DSMenuNodeTypePlayAll
-                            || nodeType == UEDVDMenuTreeNodeType.DSMenuNodeTypeChapterLabel)
+                        if (nodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode
+                            || nodeType == UEDVDMenuTreeNodeType.ChapterNode)
                         {
                             handledOfContextMenu = true;
                         }
@@ -349,7 +348,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                         {
                             visorItem = Visibility.Hidden;
                         }
-                        if (itemData.DSMenuNodeType == UEDVDMenuTreeNodeType.DSMenuNodeTypeRoot)
+                        if (itemData.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                         {
                             (uiElement as Rectangle).StrokeThickness = 0;
                         }
@@ -567,7 +566,7 @@ namespace Cyrofen.MyDVDApp.UserControls
             Action<UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType> addTitleAction = this.ActionOnAddSubNodeItemDelegate;
             if (null != addTitleAction)
             {
-                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.DSMenuNodeTypeTitle);
+                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.TitleNode);
             }
         }
 
@@ -582,7 +581,7 @@ namespace Cyrofen.MyDVDApp.UserControls
             Action<UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType> addTitleAction = this.ActionOnAddSubNodeItemDelegate;
             if (null != addTitleAction)
             {
-                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.DSMenuNodeTypeMenu);
+                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.MenuNode);
             }
         }
 
@@ -596,7 +595,7 @@ namespace Cyrofen.MyDVDApp.UserControls
             Action<UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType> addTitleAction = this.ActionOnAddSubNodeItemDelegate;
             if (null != addTitleAction)
             {
-                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.DSMenuNodeTypeChapter);
+                addTitleAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.ChapterMenuNode);
             }
         }
 
@@ -672,7 +671,7 @@ namespace Cyrofen.MyDVDApp.UserControls
 
             if (null != itemData)
             {
-                if (itemData.DSMenuNodeType == UEDVDMenuTreeNodeType.DSMenuNodeTypeThemedMenuTemplates)
+                if (itemData.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
                 {
                     e.CanExecute = true;                    
                 }
@@ -714,7 +713,7 @@ namespace Cyrofen.MyDVDApp.UserControls
             Action<UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType> editChapterAction = this.ActionOnEditNodeItemDelegate;
             if (null != editChapterAction)
             {
-                editChapterAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.DSMenuNodeTypeChapter);
+                editChapterAction(e.Parameter as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.ChapterMenuNode);
             }            
         }
 
@@ -794,8 +793,8 @@ namespace Cyrofen.MyDVDApp.UserControls
                     {
                         if (!itemData.EditNodeTitleMode)
                         {
-                            if (itemData.DSMenuNodeType != UEDVDMenuTreeNodeType.DSMenuNodeTypeRoot
-                                && itemData.DSMenuNodeType != UEDVDMenuTreeNodeType.DSMenuNodeTypeThemedMenuTemplates)
+                            if (itemData.DSMenuNodeType != UEDVDMenuTreeNodeType.RootNode
+                                && itemData.DSMenuNodeType != UEDVDMenuTreeNodeType.IntroNode)
                             {
                                 itemData.EditNodeTitleMode = true;
                             }

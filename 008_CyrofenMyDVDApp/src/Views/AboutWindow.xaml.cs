@@ -2,9 +2,7 @@
  * Shows the about window bound to the given view model, swapping in branded icon and splash images
  * when the brand resource supplies them.
  */
-using Cyrofen.MyDVDApp.Helpers;
 using Cyrofen.MyDVDApp.ViewModels;
-using MyDVDUIContent.Helper;
 using System.Windows;
 
 namespace Cyrofen.MyDVDApp.Views

@@ -11,13 +11,11 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Linq;
 
-using Cyrofen.MyDVDApp.Models.ObjectHandler;
 using Cyrofen.MyDVDApp.Models.DVDProject;
 using Cyrofen.MyDVDApp.Utility;
 using Cyrofen.MyDVDApp.Commands;
 using Cyrofen.MyDVDApp.ViewModels;
 using Cyrofen.MyDVDApp.Interfaces;
-using Cyrofen.MyDVDApp.Common;
 using Cyrofen.MyDVDApp.UserControls;
 
 namespace Cyrofen.MyDVDApp.Views
@@ -139,7 +137,7 @@ namespace Cyrofen.MyDVDApp.Views
 
 		void AppWindow_Closed(object sender, EventArgs e)
 		{
-			Properties.Settings.Default.LastWorkPageView = _VM.MainViewContentMode == ViewMode.Magic ? "magic" : "advanced";
+			Properties.Settings.Default.LastWorkPageView = _VM.MainViewContentMode == ViewMode.MagicDVD ? "magic" : "advanced";
 			Properties.Settings.Default.Save();
             UtilityFunction.Destory_ICPU1();
             Process.GetCurrentProcess().Kill();
@@ -281,7 +279,7 @@ namespace Cyrofen.MyDVDApp.Views
 
 		private void CanExecute_addIntroVideoCommand(object sender, CanExecuteRoutedEventArgs e)
 		{
-			bool isRBProject = (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.RecordableDisc);
+			bool isRBProject = (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.AVCHDProject);
 			e.CanExecute = !isRBProject;
 		}
 
@@ -291,7 +289,7 @@ namespace Cyrofen.MyDVDApp.Views
 			FrameworkElement view = app.ViewManager.GetView(app.CurrentWorkPageView) as FrameworkElement;
 			if(view != null)
 			{
-				RoutedUICommand AddingIntroMovieCommand = view.FindResource("AddingIntroMovieCommand") as RoutedUICommand;
+				RoutedCommand AddingIntroMovieCommand = view.FindResource("AddingIntroMovieCommand") as RoutedCommand;
 				if(AddingIntroMovieCommand != null)
 				{
 					AddingIntroMovieCommand.Execute(null, view);
@@ -334,11 +332,11 @@ namespace Cyrofen.MyDVDApp.Views
 			{
 				if (fe.DataContext is AdvancedDVDMakerViewModel)
 				{
-					return ViewMode.Advanced;
+					return ViewMode.AdvancedDVDMaker;
 				}
 				if (fe.DataContext is MagicDVDMakerViewModel)
 				{
-					return ViewMode.Magic;
+					return ViewMode.MagicDVD;
 				}
 			}
 			return System.Windows.Data.Binding.DoNothing;

@@ -75,7 +75,7 @@ namespace Cyrofen.MyDVDApp.Views
                 }
             });
             
-            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVD 
+            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject 
                 && (UtilityFunction.GetInstalledAppLocalID() == 17 || UtilityFunction.GetInstalledAppLocalID() == 1041))
             {
                 this.DiscVolumeLabel.MaxLength = 10;
@@ -107,9 +107,9 @@ namespace Cyrofen.MyDVDApp.Views
         void InitProjectTypeCollection()
         {
             ObservableCollection<KeyValuePair<string, MyDVDProjectType>> list = new ObservableCollection<KeyValuePair<string, MyDVDProjectType>>();
-            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_DVD, MyDVDProjectType.DVD));
-            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_AVCHD, MyDVDProjectType.AVCHD));
-            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_Bluray, MyDVDProjectType.BD));
+            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_DVD, MyDVDProjectType.DVDProject));
+            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_AVCHD, MyDVDProjectType.AVCHDProject));
+            list.Add(new KeyValuePair<string, MyDVDProjectType>(Cyrofen.MyDVDApp.Properties.Resources.Label_Of_Bluray, MyDVDProjectType.BlurayProject));
             this._VM.ProjectTypeList = list;
         }
 
@@ -119,20 +119,20 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 MyDVDProjectType type = ((KeyValuePair<string, MyDVDProjectType>)e.AddedItems[0]).Value;
                 ThemeSelectionControlViewModel vm = (ThemeSelectionControlViewModel)this.ThemeSelectionCtrl.DataContext;
-                if (type == MyDVDProjectType.DVD)
+                if (type == MyDVDProjectType.DVDProject)
                 {
                     ObservableCollection<KeyValuePair<string, UEMenuStyle>> list = new ObservableCollection<KeyValuePair<string, UEMenuStyle>>();
-                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_DVD_16x9_Label, UEMenuStyle.DVD_16x9));
-                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_DVD_4x3_Label, UEMenuStyle.DVD_4x3));
+                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_DVD_16x9_Label, UEMenuStyle.DVD16x9));
+                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_DVD_4x3_Label, UEMenuStyle.DVD4x3));
                     vm.MenuStyleList = list;
-                    vm.SelectedMenutStyleValue = UEMenuStyle.DVD_16x9;
+                    vm.SelectedMenutStyleValue = UEMenuStyle.DVD16x9;
                 }
-                else if (type == MyDVDProjectType.AVCHD || type == MyDVDProjectType.BD)
+                else if (type == MyDVDProjectType.AVCHDProject || type == MyDVDProjectType.BlurayProject)
                 {
                     ObservableCollection<KeyValuePair<string, UEMenuStyle>> list = new ObservableCollection<KeyValuePair<string, UEMenuStyle>>();
-                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_BD_Label, UEMenuStyle.BD));
+                    list.Add(new KeyValuePair<string, UEMenuStyle>(Cyrofen.MyDVDApp.Properties.Resources.MenuStyle_BD_Label, UEMenuStyle.HD));
                     vm.MenuStyleList = list;
-                    vm.SelectedMenutStyleValue = UEMenuStyle.BD;
+                    vm.SelectedMenutStyleValue = UEMenuStyle.HD;
                 }
             }
         }
@@ -140,27 +140,27 @@ namespace Cyrofen.MyDVDApp.Views
         async void ThemeSelectionCtrlVM_UEMenuStyleChanged(UEMenuStyle obj)
         {
             UEDVDThemeItem oldSelectedTheme = this._VM.ThemeSelectionCtrlVM.SelectedThemeItem;
-            if (obj == UEMenuStyle.DVD_16x9)
+            if (obj == UEMenuStyle.DVD16x9)
             {
-                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.Ratio16x9;
+                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.aspectratio_16x9;
                 var vm = this._VM.ThemeSelectionCtrlVM;
                 vm.ThemeList = await ThemeContainer.GetAllThemesAsync(
                         (Application.Current as IApplicationController).AppRootPath,
                         this._VM.GetStringResourceFromApplicationController("Custom_Themes_Folder"),
                         true);
             }
-            else if (obj == UEMenuStyle.DVD_4x3)
+            else if (obj == UEMenuStyle.DVD4x3)
             {
-                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.Ratio4x3;
+                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.aspectratio_4x3;
                 var vm = this._VM.ThemeSelectionCtrlVM;
                 vm.ThemeList = await ThemeContainer.GetAllThemesAsync(
                          (Application.Current as IApplicationController).AppRootPath,
                          this._VM.GetStringResourceFromApplicationController("Custom_Themes_Folder"),
                          false);
             }
-            else if (obj == UEMenuStyle.BD)
+            else if (obj == UEMenuStyle.HD)
             {
-                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.Ratio16x9;
+                DVDProjectManager.Inst.ProjectAspectRatio = MyDVDAspectRatio.aspectratio_16x9;
                 var vm = this._VM.ThemeSelectionCtrlVM;
                 vm.ThemeList = await ThemeContainer.GetHDThemesAsync(
                                      (Application.Current as IApplicationController).AppRootPath,
@@ -170,11 +170,11 @@ namespace Cyrofen.MyDVDApp.Views
 
             if (oldSelectedTheme != null)
             {
-                UEDVDThemeItem newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(oldSelectedTheme.ThemeKeyName, obj == UEMenuStyle.DVD_16x9);
+                UEDVDThemeItem newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(oldSelectedTheme.ThemeKeyName, obj == UEMenuStyle.DVD16x9);
                 if (newSelectedtheme == null)
                 {
                     string defaultThemeKeyName = Path.GetFileNameWithoutExtension(Settings.Default.DefaultProjectTheme);
-                    newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(defaultThemeKeyName, obj == UEMenuStyle.DVD_16x9);
+                    newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(defaultThemeKeyName, obj == UEMenuStyle.DVD16x9);
                 }
 
                 _VM.ThemeSelectionCtrlVM.SelectedThemeItem = newSelectedtheme;
@@ -190,48 +190,48 @@ namespace Cyrofen.MyDVDApp.Views
         void cmdBindingProgressCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             this._VM.CancelBurning();
-            this._VM.BurningUIState = UIStateType.UIState_Compelete;
+            this._VM.BurningUIState = UIStateType.Complete;
         }
 
         void cmdBindingDone_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
             this._VM.EnableView = true;
         }
 
         void cmdBindingDiscLabeler_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingContinue_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingErrorExplain_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingErrorRetry_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingErrorCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
         }
 
         void cmdBindingErrorOk_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            this._VM.BurningUIState = UIStateType.UIState_None;
+            this._VM.BurningUIState = UIStateType.Normal;
             this._VM.EnableView = true;
         }
 
@@ -266,7 +266,7 @@ namespace Cyrofen.MyDVDApp.Views
                 tb.Foreground = new SolidColorBrush(Colors.Black);
             }
 
-            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVD)
+            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject)
             {
                 byte[] strBytes = Encoding.Unicode.GetBytes(tb.Text);
                 if (strBytes.Length != tb.Text.Length * 2 || strBytes.Length == 0 || tb.Text.Length == 0)
@@ -310,13 +310,13 @@ namespace Cyrofen.MyDVDApp.Views
             string rStr = string.Empty;
             switch (DVDProjectManager.Inst.ProjectType)
             {
-                case MyDVDProjectType.DVD:
+                case MyDVDProjectType.DVDProject:
                     rStr = Cyrofen.MyDVDApp.Properties.Resources.Default_DVD_Title;
                     break;
-                case MyDVDProjectType.AVCHD:
+                case MyDVDProjectType.AVCHDProject:
                     rStr = Cyrofen.MyDVDApp.Properties.Resources.Default_AVCHD_Title;
                     break;
-                case MyDVDProjectType.BD:
+                case MyDVDProjectType.BlurayProject:
                     rStr = Cyrofen.MyDVDApp.Properties.Resources.Default_BD_Title;
                     break;
                 default:

@@ -364,7 +364,7 @@ namespace Cyrofen.MyDVDApp.Views
                         RestoreMainWindow();
                         args = new RoutedEventArgs(ShowCompleteEvent);
                         break;
-                    case UIStateType.Error:
+                    case UIStateType.ErrorDuringProgress:
                         RestoreMainWindow();
                         args = new RoutedEventArgs(ShowErrorEvent);
                         break;

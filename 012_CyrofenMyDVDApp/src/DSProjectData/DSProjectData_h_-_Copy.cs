@@ -91,6 +91,17 @@ namespace DSProjectData
         string GetButtonPosition();
     }
 
+    // The element base of buttons and texts, and the menu coclass interface that GetMenu returns:
+    // no member of their own is called.
+    public interface IDSMenuElement
+    {
+    }
+
+    [ComImport, Guid("B2EBFBA2-7FBB-4106-9400-2363BF5CEC3F")]
+    public interface CDSMenu : IDSMenu
+    {
+    }
+
     [ComImport, Guid("F6ED8B37-9C97-4375-80BF-D053B7814EDB"), TypeIdentifier]
     public interface IDSMenuText : IDSMenuElement
     {

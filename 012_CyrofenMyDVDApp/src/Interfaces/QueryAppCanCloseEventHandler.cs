@@ -1,9 +1,4 @@
 namespace Cyrofen.MyDVDApp.Interfaces
 {
-    public class QueryAppCanCloseEventArgs
-    {
-        public bool Cancel { get; set; }
-    }
-
     public delegate void QueryAppCanCloseEventHandler(QueryAppCanCloseEventArgs args);
 }

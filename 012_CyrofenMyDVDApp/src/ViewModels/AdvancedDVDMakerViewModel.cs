@@ -53,6 +53,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
         private bool _bPhotoToggleButtonChecked = false;
         private bool _bMusicToggleButtonChecked = false;
         private bool _bShowMediaSelector = true;
+        private bool _bChapterToggleButtonChecked = false;
+        private bool _bkMusicMute = false;
+        private string _ShowMenueTreeButtonTooltip;
+        private Dictionary<uint, string> _MenuBackgroundAudios = new Dictionary<uint, string>();
 
         //
         //  UI: DVD Menu Editor related
@@ -154,6 +158,24 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
             get { return _bShowMediaSelector; }
             set { SetProperty(ref _bShowMediaSelector, value); }
+        }
+
+        public bool ChapterToggleButtonChecked
+        {
+            get { return _bChapterToggleButtonChecked; }
+            set { SetProperty(ref _bChapterToggleButtonChecked, value); }
+        }
+
+        public bool bkMusicMute
+        {
+            get { return _bkMusicMute; }
+            set { SetProperty(ref _bkMusicMute, value); }
+        }
+
+        public string ShowMenueTreeButtonTooltip
+        {
+            get { return _ShowMenueTreeButtonTooltip; }
+            set { SetProperty(ref _ShowMenueTreeButtonTooltip, value); }
         }
 
         public bool ShowMenuTreeView
@@ -459,7 +481,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                 Thread.Sleep(0);
                             }
                         }
-                        _AppController.EnableAppWnd(true, true);
+                        _AppController.EnableAppWnd(true, true, false);
                     }, new object[] { loadThumbnailLaterList, _AppController });
                 }
             }
@@ -570,7 +592,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                             Thread.Sleep(0);
                         }
                     }
-                    _AppController.EnableAppWnd(true, true);  
+                    _AppController.EnableAppWnd(true, true, false);  
                 }
                 , new object[] { loadThumbnailLaterList, _AppController});
             }
@@ -595,7 +617,18 @@ namespace Cyrofen.MyDVDApp.ViewModels
         #endregion
         public void SetMenuBackgroundAudio(string mediaFile)
         {
+                _MenuBackgroundAudios[DisplayedMenuID] = mediaFile;
                 DVDProjectManager.Inst.SetMenuBackgroundAudio(DisplayedMenuID, mediaFile);
+        }
+        public string GetMenuBackgroundAudio()
+        {
+            string mediaFile;
+            _MenuBackgroundAudios.TryGetValue(DisplayedMenuID, out mediaFile);
+            return mediaFile;
+        }
+        public void SetMute(int bMute)
+        {
+            AxCDSMenuEditCtrl.SetMute(bMute);
         }
         public void SetMenuBackground(string mediaFile)
         {
@@ -713,7 +746,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             if (DVDProjectManager.Inst.ReloadTreeNodeDone())
             {
-                _AppController.EnableAppWnd(true, true);
+                _AppController.EnableAppWnd(true, true, false);
             }
         }
 
@@ -759,7 +792,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
            
             StartTasksToRetrieveTreeNodeThumbnails();
 
-            _AppController.EnableAppWnd(true, true);
+            _AppController.EnableAppWnd(true, true, false);
         }
 
         private void OnApplyThemeOnSingleMenuCompleted(IntPtr wParam, IntPtr lParam)
@@ -914,7 +947,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             System.Windows.Application.Current.MainWindow.Cursor = Cursors.Arrow;
             if (bHoldOffChangeDispatcherQuePriority)
-                _AppController.EnableAppWnd(true, true);
+                _AppController.EnableAppWnd(true, true, false);
 
         }
 
@@ -1128,7 +1161,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             System.Windows.Application.Current.MainWindow.Cursor = Cursors.Arrow;
             if (bHoldOffChangeDispatcherQuePriority)
-                _AppController.EnableAppWnd(true, true);
+                _AppController.EnableAppWnd(true, true, false);
         }
         /// <summary>
         /// VCE sent message about menu editor

@@ -1,4 +1,3 @@
-using Cyrofen.MyDVDApp.ApplicationProperty;
 using Cyrofen.MyDVDApp.Commands;
 using Cyrofen.MyDVDApp.Interfaces;
 using Cyrofen.MyDVDApp.Models;
@@ -6,7 +5,6 @@ using Cyrofen.MyDVDApp.Models.DVDProject;
 using Cyrofen.MyDVDApp.Utility;
 using Cyrofen.MyDVDApp.Utility.General;
 using Cyrofen.MyDVDApp.Utility.General.TransferPackage;
-using DVDProjectSettingsObj;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -634,7 +632,6 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 if (this._ProjectSettingCommand == null)
                     this._ProjectSettingCommand = new Commands.DelegateCommand(() =>
                     {
-                        IDVDProjectSettingsDlg propsSetting = new CDVDProjectSettingsDlgClass();
                         bool? bSaveChanged = false;//default value
 
                         try
@@ -680,7 +677,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     {
                         var dvdVM = this._AppController.ViewManager.GetViewModel(this._AppController.CurrentWorkPageView) as DVDMakerViewModelBase;
                         dvdVM.BurnDVDProject();
-                    });
+                    }, () => (this._AppController.ViewManager.GetViewModel(this._AppController.CurrentWorkPageView) as DVDMakerViewModelBase).EnableBurning);
                 return this._BurnProjectCommand;
             }
         }
@@ -733,7 +730,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         FrameworkElement ctrl = this._AppController.ViewManager.GetView(this._AppController.CurrentWorkPageView) as FrameworkElement;
                         if (ctrl != null)
                         {
-                            RoutedUICommand addIntroMovieCommand = ctrl.FindResource("AddingIntroMovieCommand") as RoutedUICommand;
+                            RoutedCommand addIntroMovieCommand = ctrl.FindResource("AddingIntroMovieCommand") as RoutedCommand;
                             if (addIntroMovieCommand != null)
                             {
                                 addIntroMovieCommand.Execute(null, ctrl);
@@ -919,7 +916,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                         string importedThemePath = ImportTheme(dlg);
                                         Application.Current.Dispatcher.Invoke(new Action(() =>
                                         {
-                                            ThemeContainer.AddNewTheme(importedThemePath, isSelect: true);
+                                            ThemeContainer.AddNewTheme(importedThemePath);
                                         }));
 
 
@@ -1338,7 +1335,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                                 UserControl advDVD = _AppController.ViewManager.GetView(_AppController.CurrentWorkPageView) as UserControl;
                                                 if (advDVD != null)
                                                 {
-                                                    RoutedUICommand toggleCommand = (advDVD.TryFindResource("ToggleShowmenuTreeCommand") as RoutedUICommand);
+                                                    RoutedCommand toggleCommand = (advDVD.TryFindResource("ToggleShowmenuTreeCommand") as RoutedCommand);
                                                     if (toggleCommand != null)
                                                     {
                                                         toggleCommand.Execute(null, advDVD);

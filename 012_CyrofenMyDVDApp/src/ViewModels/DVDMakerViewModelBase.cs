@@ -270,6 +270,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
             set
             {
                 _BurningUIState = value;
+                _AppController.IsBlockingSleep = value == UIStateType.Progress;
                 this.OnPropertyChanged("BurningUIState");
             }
         }
@@ -594,6 +595,68 @@ namespace Cyrofen.MyDVDApp.ViewModels
         }
         #endregion
 
+        public void BurnDVDProject()
+        {
+            if (StartBurnTask(true))
+                ProcessBurnButton(null, null);
+        }
+
+        public void EraseDisc()
+        {
+            if (StartBurnTask(false))
+                ProcessEjectButton(null, null);
+        }
+
+        public void SaveDiscImage()
+        {
+            Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
+            dlg.Title = _AppController.GetStringResource("Save_As_Image_Title");
+            dlg.FileName = _AppController.GetStringResource("Save_As_Image_Name");
+            dlg.DefaultExt = _AppController.GetStringResource("Save_As_Image_Extensions");
+            dlg.Filter = _AppController.GetStringResource("Save_As_Image_Filter_Desp") + "|" + _AppController.GetStringResource("Save_As_Image_Filter_Extensions");
+            if (dlg.ShowDialog(_AppController.GetAppWnd()) != true)
+                return;
+            try
+            {
+                File.Delete(dlg.FileName);
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show(_AppController.GetStringResource("Save_As_Image_File_Used"));
+                return;
+            }
+            if (!StartBurnTask(true))
+                return;
+
+            IDSProjectData projData = DVDProjectManager.Inst.ProjectDataObj as IDSProjectData;
+            projData.TargetType = 2; //target image file
+            projData.ImagePath = dlg.FileName;
+            _BurnTask = BurnTask.BurnISO;
+            ResetBurningUI(_BurnTask, UIStateType.Progress, new object[] { dlg.FileName }, true);
+            try
+            {
+                Burner.GetInstance().StartBurn(0);
+            }
+            catch (Exception exp)
+            {
+                _BurnTask = BurnTask.Unknown;
+                ResetBurningUI(BurnTask.InitBurn, UIStateType.ErrorAtStart, new object[] { VideoCoreError.GetErrorDesp((uint)exp.HResult) }, null);
+            }
+        }
+
+        private bool StartBurnTask(bool validateProject)
+        {
+            PrepareBurning();
+            uint ret = validateProject ? ValidateProject() : 0;
+            if (ret != 0)
+            {
+                ResetBurningUI(BurnTask.InitBurn, UIStateType.ErrorAtStart, new object[] { VideoCoreError.GetErrorDesp(ret) }, null);
+                return false;
+            }
+            Burner.InitBurner(DVDProjectManager.Inst.ProjectDataObj, OnBurningProgress, OnBurningError, OnBurningStateChanged, onPlasmaEvent);
+            return true;
+        }
+
         public void CancelBurning()
         {
             _CancelByUser = true;
@@ -784,8 +847,12 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
         }
 
+        public virtual void SetupNotifications(bool bAttach = true)
+        {
+        }
+
         private System.Windows.Media.ImageSource _FakePic;
-        public void ShowFakePic(bool shown, bool? delayShowIt, EventHandler delayCallback)
+        public void ShowFakePic(bool shown, bool? delayShowIt, EventHandler delayCallback = null)
         {
             if (shown)
             {

@@ -1,6 +1,5 @@
 using Cyrofen.MyDVDApp.Models;
 using Cyrofen.MyDVDApp.Models.DVDProject;
-using Cyrofen.MyDVDApp.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -15,8 +15,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 
+using Cyrofen.MyDVDApp.Models;
 using Cyrofen.MyDVDApp.Models.DVDProject;
-using Cyrofen.MyDVDApp.Resources;
 using Cyrofen.MyDVDApp.Interfaces;
 using Microsoft.WindowsAPICodePack.Shell;
 

@@ -3,7 +3,6 @@
  * which raise no change notifications.
  */
 using Cyrofen.MyDVDApp.Interfaces;
-using Cyrofen.MyDVDApp.Resources;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 

@@ -9,7 +9,6 @@ using Cyrofen.MyDVDApp.Interfaces;
 using System.Windows.Input;
 using System;
 using Cyrofen.MyDVDApp.Utility;
-using Cyrofen.MyDVDApp.Keyboard;
 
 namespace Cyrofen.MyDVDApp.ViewModels
 {

@@ -11,7 +11,6 @@ using System.Windows.Threading;
 using Cyrofen.MyDVDApp.Commands;
 using Cyrofen.MyDVDApp.Interfaces;
 using Cyrofen.MyDVDApp.Models.DVDProject;
-using Cyrofen.MyDVDApp.Models.DVDProject.Media;
 using Cyrofen.MyDVDApp.Utility;
 
 namespace Cyrofen.MyDVDApp.ViewModels

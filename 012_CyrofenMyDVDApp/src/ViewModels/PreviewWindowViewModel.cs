@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Cyrofen.MyDVDApp.Commands;
 using Cyrofen.MyDVDApp.Interfaces;
-using Cyrofen.MyDVDApp.Models.MediaControl;
 
 namespace Cyrofen.MyDVDApp.ViewModels
 {

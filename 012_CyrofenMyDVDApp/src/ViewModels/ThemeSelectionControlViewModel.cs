@@ -6,7 +6,6 @@ using System.Windows;
 using System.Xml.XPath;
 using Cyrofen.MyDVDApp.Utility.General;
 using Cyrofen.MyDVDApp.Interfaces;
-using Cyrofen.MyDVDApp.Theme;
 
 namespace Cyrofen.MyDVDApp.ViewModels
 {

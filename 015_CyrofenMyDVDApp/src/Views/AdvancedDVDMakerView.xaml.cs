@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using System.Windows.Forms.Integration;
 using Cyrofen.MyDVDApp.ViewModels;
 using Cyrofen.MyDVDApp.Interfaces;
@@ -21,7 +22,7 @@ using Cyrofen.MyDVDApp.Utility;
 using System.IO;
 using System.Threading.Tasks;
 using Cyrofen.MyDVDApp.UserControls;
-using Cyrofen.MyDVDApp.UserControls.UEMediaExp;
+using static Cyrofen.MyDVDApp.UserControls.UEMediaExp;
 using Cyrofen.MyDVDApp.Utility.General.TransferPackage;
 
 namespace Cyrofen.MyDVDApp.Views
@@ -61,7 +62,7 @@ namespace Cyrofen.MyDVDApp.Views
             this._VM.DiscSpaceIndicatorCtrlVM.ProjectSizeChanged += (bool overflowSize) => this._VM.IsDiscOverflow = overflowSize;
 
             // Specify media file type
-            mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.TypeVideo;
+            mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.Video;
             MediaSelectionControlViewModel mcvm = mediaSelector.DataContext as MediaSelectionControlViewModel;
             if (mcvm != null)
             {
@@ -139,7 +140,7 @@ namespace Cyrofen.MyDVDApp.Views
                 }
             });
 
-            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.MPEG2_DVD
+            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject
                 && (UtilityFunction.GetInstalledAppLocalID() == 17 || UtilityFunction.GetInstalledAppLocalID() == 1041))
             {
                 DiscVolumeLabel.MaxLength = 10;
@@ -163,9 +164,9 @@ namespace Cyrofen.MyDVDApp.Views
                 }
             };
 
-            if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode
-                || selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode
-                || selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+            if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode
+                || selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode
+                || selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode)
             {
                 action = delegate
                 {
@@ -192,7 +193,7 @@ namespace Cyrofen.MyDVDApp.Views
                 {
                     action2("ToggleMediaCommand");
                 }
-                else if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                else if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                 {
                     if (_VM.ThemeToggleButtonChecked)
                     {
@@ -203,7 +204,7 @@ namespace Cyrofen.MyDVDApp.Views
                         action2("ToggleChapterCommand");
                     }
                 }
-                else if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu)
+                else if (selectedNode.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNavigationNode)
                 {
                     if (_VM.MediaToggleButtonChecked)
                     {
@@ -242,8 +243,8 @@ namespace Cyrofen.MyDVDApp.Views
             if (_VM.TransferVideoFromCommandLine != null)
             {
                 // Only a menu or an empty node can take the transferred titles
-                if (e.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || e.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
+                if (e.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || e.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
                     || !e.HasBeenSetData)
                 {
                     TitleTransfer transfer = _VM.TransferVideoFromCommandLine as TitleTransfer;
@@ -260,9 +261,9 @@ namespace Cyrofen.MyDVDApp.Views
         {
             ObservableCollection<KeyValuePair<string, MyDVDProjectType>> projTypes =
                 new ObservableCollection<KeyValuePair<string, MyDVDProjectType>>();
-            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_DVD, MyDVDProjectType.MPEG2_DVD));
-            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_AVCHD, MyDVDProjectType.AVC_AVCHD));
-            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_Bluray, MyDVDProjectType.Blu_Ray_Disc));
+            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_DVD, MyDVDProjectType.DVDProject));
+            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_AVCHD, MyDVDProjectType.AVCHDProject));
+            projTypes.Add(new KeyValuePair<string, MyDVDProjectType>(Properties.Resources.Label_Of_Bluray, MyDVDProjectType.BlurayProject));
             _VM.ProjectTypeList = projTypes;
         }
 
@@ -352,13 +353,13 @@ namespace Cyrofen.MyDVDApp.Views
             string strDefault = string.Empty;
             switch (DVDProjectManager.Inst.ProjectType)
             {
-                case MyDVDProjectType.MPEG2_DVD:
+                case MyDVDProjectType.DVDProject:
                     strDefault = Properties.Resources.Default_DVD_Title;
                     break;
-                case MyDVDProjectType.AVC_AVCHD:
+                case MyDVDProjectType.AVCHDProject:
                     strDefault = Properties.Resources.Default_AVCHD_Title;
                     break;
-                case MyDVDProjectType.Blu_Ray_Disc:
+                case MyDVDProjectType.BlurayProject:
                     strDefault = Properties.Resources.Default_BD_Title;
                     break;
                 default:
@@ -495,11 +496,11 @@ namespace Cyrofen.MyDVDApp.Views
 
         private void CanExecute_ToggleChapterCommand(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (this._VM.SelectedMenuTreeNode != null && (this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode
-            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode
-            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode
-            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode
-            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu))
+            if (this._VM.SelectedMenuTreeNode != null && (this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode
+            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode
+            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode
+            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode
+            || this._VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNavigationNode))
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
@@ -534,12 +535,11 @@ namespace Cyrofen.MyDVDApp.Views
                         await AddOrEditChapterNode(args[0]);
                     },
                     null,
-                    null,
-                    false);
+                    null);
             }
 
             // A title without any chapter has nothing to switch to
-            if (args[0].DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode && args[0].SubMenus.Count == 0)
+            if (args[0].DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode && args[0].SubMenus.Count == 0)
             {
                 return;
             }
@@ -562,9 +562,9 @@ namespace Cyrofen.MyDVDApp.Views
             _VM.MovieToggleButtonChecked = true;
             _VM.PhotoToggleButtonChecked = false;
             _VM.MusicToggleButtonChecked = false;
-            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.TypeVideo)
+            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.Video)
             {
-                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.TypeVideo;
+                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.Video;
             }
         }
 
@@ -579,9 +579,9 @@ namespace Cyrofen.MyDVDApp.Views
             _VM.PhotoToggleButtonChecked = true;
             _VM.MusicToggleButtonChecked = false;
 
-            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.TypePhoto)
+            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.Photo)
             {
-                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.TypePhoto;
+                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.Photo;
             }
         }
 
@@ -596,9 +596,9 @@ namespace Cyrofen.MyDVDApp.Views
             _VM.PhotoToggleButtonChecked = false;
             _VM.MusicToggleButtonChecked = true;
 
-            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.TypeAudio)
+            if (mediaSelector.MediaBrowser.UEMediaFileType != UEShowMediaFileType.Music)
             {
-                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.TypeAudio;
+                mediaSelector.MediaBrowser.UEMediaFileType = UEShowMediaFileType.Music;
             }
         }
         #endregion
@@ -615,7 +615,7 @@ namespace Cyrofen.MyDVDApp.Views
             object menu = null;
 
             UEDVDMenuTreeItemData node = e.Parameter as UEDVDMenuTreeItemData;
-            if (node != null && node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+            if (node != null && node.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
             {
                 // Cannot execute anything for the intro node
                 return;
@@ -636,8 +636,8 @@ namespace Cyrofen.MyDVDApp.Views
 
                 if (node != null)
                 {
-                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode ||
-                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode)
+                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode ||
+                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode)
                     {
                         UEDVDMenuTreeItemData titleNode = node.ParentNode;
                         if (titleNode != null)
@@ -646,16 +646,16 @@ namespace Cyrofen.MyDVDApp.Views
                                 menu = DVDProjectManager.Inst.GetMenuFromMenuButton(titleNode.DSMenuNodeData);
                         }
                     }
-                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode ||
-                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode ||
-                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode ||
-                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode ||
-                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode ||
+                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode ||
+                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode ||
+                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode ||
+                        node.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                     {
                         if (node.DSMenuNodeData != 0)
                             menu = DVDProjectManager.Inst.GetMenuFromMenuButton(node.DSMenuNodeData);
                     }
-                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode &&
+                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode &&
                         node.HasBeenSetData == false)
                     {
                         UEDVDMenuTreeItemData menuNode = node.ParentNode;
@@ -732,7 +732,7 @@ namespace Cyrofen.MyDVDApp.Views
                     string fileName = dlg.FileName;
                     if (node.HasBeenSetData)
                     {
-                        if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                        if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                         {
                             node = node.ParentNode; // Now the node maybe nodetype of menu/submenu/intro movie/chapter.
                         }
@@ -774,7 +774,7 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 if (node.HasBeenSetData)
                 {
-                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                     {
                         node = node.ParentNode; // Now the node maybe nodetype of menu/submenu/chapter.
                     }
@@ -981,7 +981,7 @@ namespace Cyrofen.MyDVDApp.Views
                 pm = _VM.SelectedMenuTreeNode;
             }
 
-            if (pm != null && pm.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+            if (pm != null && pm.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
             {
                 if (pm.DSMenuNodeData != 0)
                 {
@@ -992,8 +992,7 @@ namespace Cyrofen.MyDVDApp.Views
                             await AddOrEditChapterNode(pm);
                         },
                         null,
-                        null,
-                        false);
+                        null);
                 }
             }
         }
@@ -1027,7 +1026,7 @@ namespace Cyrofen.MyDVDApp.Views
                 pm = _VM.SelectedMenuTreeNode;
             }
 
-            if (pm != null && pm.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+            if (pm != null && pm.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode)
             {
                 if (pm.DSMenuNodeData != 0)
                 {
@@ -1038,8 +1037,7 @@ namespace Cyrofen.MyDVDApp.Views
                             await AddOrEditChapterNode(pm.ParentNode);
                         },
                         null,
-                        null,
-                        false);
+                        null);
                 }
             }
         }
@@ -1069,7 +1067,7 @@ namespace Cyrofen.MyDVDApp.Views
         #region Setting theme to dvd/menu/chapter
         private async void UEMyDVDThemeCtrl_UEDVDThemeChanged_1(object sender, UEDVDThemeItemSelectionChangedArge e)
         {
-            if (e.SelectedThemeItemKind == UEDVDThemeItemKind.UEDVDThemeItemKind_DVD)
+            if (e.SelectedThemeItemKind == UEDVDThemeItemKind.themekind)
             {
                 EventHandler fnc = null;
 
@@ -1095,11 +1093,11 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 if (_VM.SelectedMenuTreeNode != null)
                 {
-                    if (e.SelectedThemeItemKind == UEDVDThemeItemKind.UEDVDThemeItemKind_MainMenu)
+                    if (e.SelectedThemeItemKind == UEDVDThemeItemKind.menukind)
                     {
-                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode
-                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode)
+                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode
+                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                         {
                             string themePath = e.ThemeItem.ThemeStyleName;
                             if (themePath != _VM.SelectedMenuTreeNode.ThemeFilePath)
@@ -1115,10 +1113,10 @@ namespace Cyrofen.MyDVDApp.Views
                             }
                         }
                     }
-                    else if (e.SelectedThemeItemKind == UEDVDThemeItemKind.UEDVDThemeItemKind_ChapterMenu)
+                    else if (e.SelectedThemeItemKind == UEDVDThemeItemKind.chapterkind)
                     {
-                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode ||
-							_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode)
+                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode ||
+							_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode)
                         {
                             string themePath = e.ThemeItem.ThemeStyleName;
                             if (themePath != _VM.SelectedMenuTreeNode.ThemeFilePath)
@@ -1141,7 +1139,7 @@ namespace Cyrofen.MyDVDApp.Views
 
         void UEMyDVDThemeCtrl_ApplyThemeToMenu(object sender, UEDVDThemeApplyThemeArge e)
         {
-            if (e.ApplyKind == UEDVDThemeApplyThemeKind.UEDVDThemeApplyThemeKind_DVD)
+            if (e.ApplyKind == UEDVDThemeApplyThemeKind.applyAll)
             {
                 EventHandler fnc = null;
 
@@ -1169,11 +1167,11 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 if (_VM.SelectedMenuTreeNode != null)
                 {
-                    if (e.ThemeItem.SelectedChapterOrMenu == UEDVDThemeItemKind.UEDVDThemeItemKind_MainMenu)
+                    if (e.ThemeItem.SelectedChapterOrMenu == UEDVDThemeItemKind.menukind)
                     {
-                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode
-                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode)
+                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode
+                            || _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                         {
                             string themePath = e.ThemeItem.ThemeStyleName;
                             if (themePath != _VM.SelectedMenuTreeNode.ThemeFilePath)
@@ -1189,10 +1187,10 @@ namespace Cyrofen.MyDVDApp.Views
                             }
                         }
                     }
-                    else if (e.ThemeItem.SelectedChapterOrMenu == UEDVDThemeItemKind.UEDVDThemeItemKind_ChapterMenu)
+                    else if (e.ThemeItem.SelectedChapterOrMenu == UEDVDThemeItemKind.chapterkind)
                     {
-                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode ||
-							_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode)
+                        if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode ||
+							_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode)
                         {
                             string themePath = e.ThemeItem.ThemeStyleName;
                             if (themePath != _VM.SelectedMenuTreeNode.ThemeFilePath)
@@ -1223,8 +1221,8 @@ namespace Cyrofen.MyDVDApp.Views
                 else if (node.DSMenuNodeType == targetNodeType) return node;
                 else
                 {
-                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode
-                        || node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode)
+                    if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode
+                        || node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode)
                     {
                         node = node.ParentNode;
                         while (node.DSMenuNodeType != targetNodeType)
@@ -1234,12 +1232,12 @@ namespace Cyrofen.MyDVDApp.Views
                             {
                                 break;
                             }
-                            if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                            if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                                 node = null;
                         }
                     }
-                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode
-                        || node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                    else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode
+                        || node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                     {
 
                     }
@@ -1255,9 +1253,9 @@ namespace Cyrofen.MyDVDApp.Views
 
             if (_VM.SelectedMenuTreeNode == null) return;
 
-            UEDVDMenuTreeItemData titleNode = findMenuNodeFromDescendent(_VM.SelectedMenuTreeNode, UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu);
-            UEDVDMenuTreeItemData oldTitleNode = findMenuNodeFromDescendent(e.OldValue as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu);
-            UEDVDMenuTreeItemData newChapterMenuNode = findMenuNodeFromDescendent(_VM.SelectedMenuTreeNode, UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode);
+            UEDVDMenuTreeItemData titleNode = findMenuNodeFromDescendent(_VM.SelectedMenuTreeNode, UEDVDMenuTreeNodeType.TitleNavigationNode);
+            UEDVDMenuTreeItemData oldTitleNode = findMenuNodeFromDescendent(e.OldValue as UEDVDMenuTreeItemData, UEDVDMenuTreeNodeType.TitleNavigationNode);
+            UEDVDMenuTreeItemData newChapterMenuNode = findMenuNodeFromDescendent(_VM.SelectedMenuTreeNode, UEDVDMenuTreeNodeType.ChapterMenuNode);
 
             IApplicationController ic = Application.Current as IApplicationController;
             if (ic != null)
@@ -1299,8 +1297,8 @@ namespace Cyrofen.MyDVDApp.Views
             bool result = false;
             if (item != null)
             {
-                if (item.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || item.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                if (item.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || item.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                 {
                     result = true;
                     if (item.EditNodeTitleMode)
@@ -1327,18 +1325,18 @@ namespace Cyrofen.MyDVDApp.Views
                 if (!string.IsNullOrEmpty(fmts.FirstOrDefault(str => str == "UEMediaFormat"))
                     || !string.IsNullOrEmpty(fmts.FirstOrDefault(str => str == "FileDrop")))
                 {
-                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode
-                        && DVDProjectManager.Inst.ProjectType == MyDVDProjectType.AVC_AVCHD)
+                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode
+                        && DVDProjectManager.Inst.ProjectType == MyDVDProjectType.AVCHDProject)
                     {
                         // Intro movie is only valid for DVD format
                         return result;
                     }
 
-                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
                     {
                         IList<string> path = e.Data.GetData("UEMediaFormat") as IList<string>;
                         if(path == null)
@@ -1350,7 +1348,7 @@ namespace Cyrofen.MyDVDApp.Views
                             result = UtilityFunction.isVideoFile(path[0]);
                         }
 
-                        if (result == true && tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                        if (result == true && tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                         {
                             result = true;
                         }
@@ -1359,19 +1357,19 @@ namespace Cyrofen.MyDVDApp.Views
                 }
                 else if (!string.IsNullOrEmpty(fmts.FirstOrDefault(str => str == "UEDVDTreeViewItemData")))
                 {
-                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                     {
 
                         UEDVDMenuTreeItemData taritem = e.Data.GetData("UEDVDTreeViewItemData") as UEDVDMenuTreeItemData;
 
                         if (taritem != null && taritem.ParentNode != null &&
-                            (taritem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode ||
-                            taritem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode))
+                            (taritem.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode ||
+                            taritem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode))
                         {
-                            if (taritem.ParentNode == tarItem.ParentNode && tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                            if (taritem.ParentNode == tarItem.ParentNode && tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                             {
                                 // Can not accept the same drop operation on the same parent nodes
                                 return result;
@@ -1416,7 +1414,7 @@ namespace Cyrofen.MyDVDApp.Views
                     }
                     if (fullFileNames != null && fullFileNames.Count > 0)
                     {
-                        if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                        if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                         {
                             // Drag a media file to one of the title node of menu node.
                             if (UtilityFunction.isVideoFile(fullFileNames[0]))
@@ -1425,10 +1423,10 @@ namespace Cyrofen.MyDVDApp.Views
                                 tarItem.NodeThumbnail = DVDProjectManager.Inst.GetImageSourceByPath(fullFileNames[0]);
                             }
                         }
-                        else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode
-                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                        else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode
+                            || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                         {
                             //One can drop a movie or movies to a menu/submenu 
                             try
@@ -1439,7 +1437,7 @@ namespace Cyrofen.MyDVDApp.Views
                                 }
                                 else // Multiple titles were dropped: add them one by one to the menu
                                 {
-                                    UEDVDMenuTreeItemData drag_menuNode = (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode ? tarItem.ParentNode : tarItem);
+                                    UEDVDMenuTreeItemData drag_menuNode = (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode ? tarItem.ParentNode : tarItem);
                                     if (drag_menuNode != null)
                                     {
                                         foreach (string fullFileName in fullFileNames)
@@ -1456,7 +1454,7 @@ namespace Cyrofen.MyDVDApp.Views
                                 (System.Windows.Application.Current as App).EnableAppWnd(true, true, false);
                             }
                         }
-                        else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+                        else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
                         {
                             DVDProjectManager.Inst.AddIntroVideo(fullFileNames[0]);
                             UEDVDMenuTreeItemData introMovieNode = _VM.GetIntroNode();
@@ -1468,10 +1466,10 @@ namespace Cyrofen.MyDVDApp.Views
                 }
                 else if (!string.IsNullOrEmpty(fmts.FirstOrDefault(str => str == "UEDVDTreeViewItemData")))
                 {
-                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                        || tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                     {
                         UEDVDMenuTreeItemData taritem = e.Data.GetData("UEDVDTreeViewItemData") as UEDVDMenuTreeItemData;
                         if (taritem != null && taritem.ParentNode != null)
@@ -1495,7 +1493,7 @@ namespace Cyrofen.MyDVDApp.Views
                     bool confirmRet = false;
                     string msgTitle = (Application.Current as App).GetStringResource("AppTitle");
                     string msg = "";
-                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                    if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                     {
                         msg = (Application.Current as App).GetStringResource("Remove_Title_Confirm_Label");
                         if (System.Windows.MessageBox.Show(Application.Current.MainWindow, msg, msgTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
@@ -1503,7 +1501,7 @@ namespace Cyrofen.MyDVDApp.Views
                             confirmRet = true;
                         }
                     }
-                    else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode)
+                    else if (tarItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode)
                     {
                         msg = (Application.Current as App).GetStringResource("Remove_Menu_Confirm_Label");
                         if (System.Windows.MessageBox.Show(Application.Current.MainWindow, msg, msgTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
@@ -1557,7 +1555,7 @@ namespace Cyrofen.MyDVDApp.Views
 
         private void DoActionOnEditNodeItemDelegate(UEDVDMenuTreeItemData node, UEDVDMenuTreeNodeType actionType)
         {
-            if (actionType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+            if (actionType == UEDVDMenuTreeNodeType.ChapterMenuNode)
             {
                 // Edit the chapter menu node
                 ICommand cmd = this.TryFindResource("editgChapterCommand") as ICommand;
@@ -1571,7 +1569,7 @@ namespace Cyrofen.MyDVDApp.Views
         private void DoActionOnAddSubItemDelegate(UEDVDMenuTreeItemData node, UEDVDMenuTreeNodeType actionType)
         {
             ICommand cmd = null;
-            if (actionType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+            if (actionType == UEDVDMenuTreeNodeType.TitleNode)
             {
                 // add a new movie
                 cmd = this.TryFindResource("AddingMovieCommand") as ICommand;
@@ -1580,7 +1578,7 @@ namespace Cyrofen.MyDVDApp.Views
                     cmd.Execute(node);
                 }
             }
-            else if (actionType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode)
+            else if (actionType == UEDVDMenuTreeNodeType.MenuNode)
             {
                 // add a new submenu
                 cmd = this.TryFindResource("AddingSubmenuCommand") as ICommand;
@@ -1589,7 +1587,7 @@ namespace Cyrofen.MyDVDApp.Views
                     cmd.Execute(node);
                 }
             }
-            else if (actionType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+            else if (actionType == UEDVDMenuTreeNodeType.ChapterMenuNode)
             {
                 // Add a new chapter
                 cmd = this.TryFindResource("addingChapterCommand") as ICommand;
@@ -1598,7 +1596,7 @@ namespace Cyrofen.MyDVDApp.Views
                     cmd.Execute(node);
                 }
             }
-            else if (actionType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+            else if (actionType == UEDVDMenuTreeNodeType.IntroNode)
             {
                 cmd = this.TryFindResource("AddingIntroMovieCommand") as ICommand;
                 if (cmd != null)
@@ -1612,30 +1610,30 @@ namespace Cyrofen.MyDVDApp.Views
         {
             (Application.Current as App).EnableAppWnd(false, false, true);
 
-            if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+            if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
             {
                 NodeOP_RemoveTitleNodeFromTree(node);
             }
-            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu)
+            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNavigationNode)
             {
                 // Removing the title needs its chapter menu to be removed at the same time.
                 // Get the tite index firstly
                 int titleID = DVDProjectManager.Inst.GetChapterMenuLinkedTitleID(node.DSMenuNodeData);
                 DVDProjectManager.Inst.DeleteChapterMenu(node.DSMenuNodeData);
-                node.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode;
+                node.DSMenuNodeType = UEDVDMenuTreeNodeType.TitleNode;
 
                 NodeOP_RemoveTitleNodeFromTree(node);
             }
-            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                || node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                || node.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
             {
                 NodeOP_RemoveMenuNodeFromTree(node);
             }
-            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode)
             {
                 NodeOP_RemoveChapterMenuNodeFromTree(node);
             }
-            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+            else if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
             {
                 NodeOP_RemoveIntroMenuNodeFromTree(node);
             }
@@ -1695,7 +1693,7 @@ namespace Cyrofen.MyDVDApp.Views
 
             if (node != null)
             {
-                UEDVDMenuTreeItemData navgnNode = node.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode);
+                UEDVDMenuTreeItemData navgnNode = node.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode);
                 if (navgnNode == null)
                 {
                     retNode = node;
@@ -1791,7 +1789,7 @@ namespace Cyrofen.MyDVDApp.Views
                             UEDVDMenuTreeItemData navigationMenuNode = DVDProjectManager.Inst.CreateDVDMenuTreeItemDataFromDSMenuData(droppedNavigationNode,
                                 (int)objs.GetValue(2), (int)objs.GetValue(3), true);
                             //Set it as the submenunode type (or it would show as a navigation menunode in the menu list
-                            navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode;
+                            navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.NavigationNode;
                             navigationMenuNode.NodeTitle = DVDProjectManager.Inst.GetDisplayNameOnDSObjectByID((int)objs.GetValue(3));
                             navigationMenuNode.NodeThumbnail = navigationMenuNode.ParentNode.NodeThumbnail;
 
@@ -1911,7 +1909,7 @@ namespace Cyrofen.MyDVDApp.Views
                         UEDVDMenuTreeItemData navigationMenuNode = DVDProjectManager.Inst.CreateDVDMenuTreeItemDataFromDSMenuData(droppedNavigationNode,
                             (int)objs[2], (int)objs[3], true);
                         //Set it as the submenunode type (or it would show as a navigation menunode in the menu list
-                        navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode;
+                        navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.NavigationNode;
                         navigationMenuNode.NodeTitle = DVDProjectManager.Inst.GetDisplayNameOnDSObjectByID((int)objs[3]);
                         navigationMenuNode.NodeThumbnail = navigationMenuNode.ParentNode.NodeThumbnail;
 
@@ -1955,7 +1953,7 @@ namespace Cyrofen.MyDVDApp.Views
                 }
             }
 
-            if (placeHolderSelectedDiaplayNode.ParentNode == null || (placeHolderSelectedDiaplayNode.ParentNode != null && placeHolderSelectedDiaplayNode.ParentNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)) // Here assume the first menu add a menu, this may not be true if the intro menu is added
+            if (placeHolderSelectedDiaplayNode.ParentNode == null || (placeHolderSelectedDiaplayNode.ParentNode != null && placeHolderSelectedDiaplayNode.ParentNode.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)) // Here assume the first menu add a menu, this may not be true if the intro menu is added
             {
                 NotifyTreeNodeChanged();
             }
@@ -1980,13 +1978,13 @@ namespace Cyrofen.MyDVDApp.Views
 
         void RefreshProjectDataForDragTreeNode(UEDVDMenuTreeItemData tar, UEDVDMenuTreeItemData src)
         {
-            if (src.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+            if (src.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
             {
                 UEDVDMenuTreeItemData parentMenu = src.ParentNode;
 
-                if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                 {
                     bool hideChapterInChapterMenu = true; // Default hide the chapter
 
@@ -2003,7 +2001,7 @@ namespace Cyrofen.MyDVDApp.Views
                             src.ParentNode = tar;
                             src.DSMenuNodeData = (int)objs.GetValue(1);
 
-                            UEDVDMenuTreeItemData placeHolderTar = tar.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode);
+                            UEDVDMenuTreeItemData placeHolderTar = tar.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode);
                             if (placeHolderTar != null)
                             {
                                 int indexOfplaceHolder = tar.SubMenus.IndexOf(placeHolderTar);
@@ -2046,7 +2044,7 @@ namespace Cyrofen.MyDVDApp.Views
                                 UEDVDMenuTreeItemData navigationMenuNode = DVDProjectManager.Inst.CreateDVDMenuTreeItemDataFromDSMenuData(droppedNavigationNode,
                                     (int)objs.GetValue(2), (int)objs.GetValue(3), true);
                                 //Set it as the submenunode type (or it would show as a navigation menunode in the menu list
-                                navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode;
+                                navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.NavigationNode;
 
                                 UEDVDMenuTreeItemData titleDisplayNode = DVDProjectManager.Inst.CreateDVDMenuTreeItemDataFromDSData(navigationMenuNode, (int)objs.GetValue(1), (int)objs.GetValue(0), true);
 
@@ -2061,7 +2059,7 @@ namespace Cyrofen.MyDVDApp.Views
                     ObservableCollection<UEDVDMenuTreeItemData> submenus_backup = tar.SubMenus;
                     tar.SubMenus = new ObservableCollection<UEDVDMenuTreeItemData>(submenus_backup);
                 }
-                else if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                else if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                 {
                     // Use the first placeholder of the parent menu as the target
                     UEDVDMenuTreeItemData tarReal = GetFirstPlaceholderFromMenuNode(tar.ParentNode);
@@ -2087,11 +2085,11 @@ namespace Cyrofen.MyDVDApp.Views
                     }
                 }
             }
-            else if (src.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode)
+            else if (src.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode)
             {
-                if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode
-                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode
+                    || tar.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                 {
 
                     bool hideChapterInChapterMenu = true; // Default hide the chapter
@@ -2107,7 +2105,7 @@ namespace Cyrofen.MyDVDApp.Views
                         src.ParentNode = tar;
                         src.DSMenuNodeData = (int)objs.GetValue(1);
 
-                        UEDVDMenuTreeItemData placeHolderTar = tar.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode);
+                        UEDVDMenuTreeItemData placeHolderTar = tar.SubMenus.FirstOrDefault(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode);
                         if (placeHolderTar != null)
                         {
                             int indexOfplaceHolder = tar.SubMenus.IndexOf(placeHolderTar);
@@ -2149,7 +2147,7 @@ namespace Cyrofen.MyDVDApp.Views
                             UEDVDMenuTreeItemData navigationMenuNode = DVDProjectManager.Inst.CreateDVDMenuTreeItemDataFromDSMenuData(droppedNavigationNode,
                                 (int)objs.GetValue(2), (int)objs.GetValue(3), true);
                             //Set it as the submenunode type (or it would show as a navigation menunode in the menu list
-                            navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode;
+                            navigationMenuNode.DSMenuNodeType = UEDVDMenuTreeNodeType.NavigationNode;
 
                             src.ParentNode = navigationMenuNode;
                             src.DSMenuNodeData = (int)objs.GetValue(1);
@@ -2165,7 +2163,7 @@ namespace Cyrofen.MyDVDApp.Views
                     }
                 
                 }
-                else if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_PlaceHolderNode)
+                else if (tar.DSMenuNodeType == UEDVDMenuTreeNodeType.UnKnownNode)
                 {
                     // Use the first placeholder of the parent menu as the target
                     UEDVDMenuTreeItemData tarReal = GetFirstPlaceholderFromMenuNode(tar.ParentNode);
@@ -2216,7 +2214,7 @@ namespace Cyrofen.MyDVDApp.Views
                 topMenu.ParentNode = titleNode;
                 topMenu.DSMenuNodeData = titleNode.DSMenuNodeData;
 
-                titleNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu;
+                titleNode.DSMenuNodeType = UEDVDMenuTreeNodeType.TitleNavigationNode;
                 UEDVDMenuTreeItemData topMenuTmp = _VM.DeepCopyTreeNode(topMenu);
                 topMenuTmp.ParentNode = titleNode; // Note here the parent nodes of these two trees are the same 
                 titleNode.SubMenus.Clear();
@@ -2253,7 +2251,7 @@ namespace Cyrofen.MyDVDApp.Views
                 foreach (UEDVDMenuTreeItemData subNode in tNode.SubMenus)
                 {
                     var chapterNode = subNode;
-                    if (chapterNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode)
+                    if (chapterNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode)
                     {
                         nodes.Add(chapterNode);
                     }
@@ -2262,8 +2260,8 @@ namespace Cyrofen.MyDVDApp.Views
                 {
 
                     var menuNode = subNode;
-                    if (menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode
-						|| menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode)
+                    if (menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode
+						|| menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode)
                     {
                         var chapterNodes = ResolveChapterNodesForNamesFunc(menuNode);
                         if (chapterNodes.Length > 0)
@@ -2272,7 +2270,7 @@ namespace Cyrofen.MyDVDApp.Views
                         }
                     }
 
-                    if (menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu)
+                    if (menuNode.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNavigationNode)
                     {
                         var chapterNodes = ResolveChapterNodesForNamesFunc(menuNode.SubMenus[0]);
                         if (chapterNodes.Length > 0)
@@ -2284,7 +2282,7 @@ namespace Cyrofen.MyDVDApp.Views
                 return nodes.ToArray();
             };
 
-            if (transfer == null || node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+            if (transfer == null || node.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
             {
                 return;
             }
@@ -2387,7 +2385,7 @@ namespace Cyrofen.MyDVDApp.Views
                             bShouldResolveChapterNames = false;
                         }
                     },
-                    chapters, title.Chapters, true);
+                    chapters, title.Chapters);
                 }
 
                 (Application.Current as App).EnableAppWnd(true, true, false);
@@ -2432,7 +2430,7 @@ namespace Cyrofen.MyDVDApp.Views
         {
             if (node != null)
             {
-                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                 {
                     DVDProjectManager.Inst.RemoveButtonFromProject(node.ParentNode.DSMenuNodeData, node.DSMenuNodeData, true);
                     NodeOP_RemoveNodeOrResetToPlaceHolder(node);
@@ -2450,15 +2448,15 @@ namespace Cyrofen.MyDVDApp.Views
             
             if (node != null)
             {
-                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || node.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                 {
                     CleanMenuTitles(node); // The movie should be removed before the menu, otherwise the movie removing function would not work.
                     UEDVDMenuTreeItemData parentMenu = node.ParentNode;
                     if (parentMenu != null)
                     {
                         DVDProjectManager.Inst.DeleteSubmenufromSubmenu(parentMenu.DSMenuNodeData, node.DSMenuNodeData, true, true);
-                        if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                        if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                         {
                             ObservableCollection<UEDVDMenuTreeItemData> subMenus = parentMenu.SubMenus;
                             subMenus.Remove(node);
@@ -2482,12 +2480,12 @@ namespace Cyrofen.MyDVDApp.Views
         {
             if (node != null)
             {
-                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode)
+                if (node.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode)
                 {
                     UEDVDMenuTreeItemData pNode = node.ParentNode;
 
                     DVDProjectManager.Inst.DeleteChapterMenu(node.DSMenuNodeData);
-                    pNode.DSMenuNodeType = UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode;
+                    pNode.DSMenuNodeType = UEDVDMenuTreeNodeType.TitleNode;
                     pNode.SubMenus.Clear();
                     if (_VM.ChapterToggleButtonChecked)
                     {
@@ -2508,10 +2506,10 @@ namespace Cyrofen.MyDVDApp.Views
         {
             // node is not useful in this situation.
             UEDVDMenuTreeItemData introMovieNode = _VM.GetIntroNode();
-            if (introMovieNode != null && introMovieNode.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_IntroMenuNode)
+            if (introMovieNode != null && introMovieNode.DSMenuNodeType == UEDVDMenuTreeNodeType.IntroNode)
             {
                 UEDVDMenuTreeItemData rootMenu = _VM.GetRootNode();
-                if (rootMenu != null && rootMenu.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_RootMenuNode)
+                if (rootMenu != null && rootMenu.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                 {
                     DVDProjectManager.Inst.RemoveIntroVideo();
                     introMovieNode.ContentThumbnail = null;
@@ -2548,20 +2546,20 @@ namespace Cyrofen.MyDVDApp.Views
             // Note: Here NO NEED to update UI control
             foreach (UEDVDMenuTreeItemData subItem in menuNode.SubMenus)
             {
-                if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNode)
+                if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNode)
                 {
                     DVDProjectManager.Inst.RemoveButtonFromProject(menuNode.DSMenuNodeData, subItem.DSMenuNodeData, false);
                 }
-                else if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_MenuNode
-                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_SubmenuNode)
+                else if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.MenuNode
+                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.NavigationNode)
                 {
                     CleanMenuTitles(subItem);
                     DVDProjectManager.Inst.DeleteSubmenufromSubmenu(menuNode.DSMenuNodeData, subItem.DSMenuNodeData, true, false);
                 }
-                else if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_TitleNodeMenu
-                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterMenuNode
-                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_ChapterNode
-                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.UEDVDMenu_AdvancedTranscode_MenuNode)
+                else if (subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.TitleNavigationNode
+                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenuNode
+                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode
+                    || subItem.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode)
                 {
                     DVDProjectManager.Inst.DeleteChapterMenu(subItem.DSMenuNodeData);
                 }
@@ -2579,7 +2577,7 @@ namespace Cyrofen.MyDVDApp.Views
         private void cmdBindingProgressCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             _VM.CancelBurning();
-            _VM.BurningUIState = UIStateType.SmoothClosingState;
+            _VM.BurningUIState = UIStateType.Cancel;
         }
         private void cmdBindingDone_Executed(object sender, ExecutedRoutedEventArgs e)
         {
@@ -2587,33 +2585,85 @@ namespace Cyrofen.MyDVDApp.Views
         }
         private void cmdBindingDiscLabeler_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingContinue_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingErrorExplain_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingErrorRetry_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingErrorCancel_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _VM.BurningUIState = UIStateType.MainState;
+            _VM.BurningUIState = UIStateType.Normal;
         }
         private void cmdBindingErrorOk_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             _VM.OnBurningUIHidden();
         }
 
+        #endregion
+
+        #region Volume Panel
+        private void CanExecute_showVolumeControlCommand(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+
+        private void Execute_showVolumeControlCommand(object sender, ExecutedRoutedEventArgs e)
+        {
+            volumePanel.IsOpen = true;
+        }
+
+        private void volumePanel_Closed(object sender, EventArgs e)
+        {
+            string target = string.Empty;
+            if (_VM.DVDVolume == 0)
+            {
+                target = "volumeicon0";
+            }
+            else if (_VM.DVDVolume < 25)
+            {
+                target = "volumeicon1";
+            }
+            else if (_VM.DVDVolume < 50)
+            {
+                target = "volumeicon2";
+            }
+            else
+            {
+                target = "volumeicon3";
+            }
+
+            Image imgNormal = showVolumeBtn.Template.FindName("imgov_n", showVolumeBtn) as Image;
+            Image imgCheck = showVolumeBtn.Template.FindName("imgov_c", showVolumeBtn) as Image;
+
+            if (imgNormal != null && imgCheck != null)
+            {
+                BitmapImage bitmapImage = new BitmapImage(new Uri(String.Format("/Assets/bts/{0}_n.png", target), UriKind.RelativeOrAbsolute));
+                if (bitmapImage != null)
+                {
+                    imgNormal.Source = bitmapImage;
+                }
+                BitmapImage bitmapImageCheck = new BitmapImage(new Uri(String.Format("pack://application:,,,/Assets/bts/{0}_c.png", target)));
+                if (bitmapImageCheck != null)
+                {
+                    imgCheck.Source = bitmapImageCheck;
+                }
+
+                showVolumeBtn.ApplyTemplate();
+            }
+        }
         #endregion
 
         #region Disc volume hack
@@ -2625,7 +2675,7 @@ namespace Cyrofen.MyDVDApp.Views
                 textbox.Foreground = new SolidColorBrush(Colors.LightGray);
             }
 
-            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.MPEG2_DVD)
+            if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject)
             {
                 byte[] stringArray = System.Text.Encoding.Unicode.GetBytes(textbox.Text);
                 if (stringArray.Length != (textbox.Text.Length) * 2

@@ -153,6 +153,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         private Double _SliderControllerLength = 0;
         private ChapterDetectionDlg _ChapterDetectHelper = new ChapterDetectionDlg();
         private Double _CurrentSliderPosition;
+        private DispatcherTimer delayTimer;
         #endregion // members
 
         #region constructor
@@ -160,9 +161,90 @@ namespace Cyrofen.MyDVDApp.ViewModels
             : base(ac)
         {
         }
+
+        public ChapterDetWindowViewModel(IApplicationController ac, object production, object graphMgr)
+            : base(ac)
+        {
+            _GraphMgr = new VCEGraphManagerClass();
+            _Production = production;
+            IsSpinnerVisible = true;
+        }
         #endregion // constructor
 
+        #region initialization
+        public void SetHandle(IntPtr handle)
+        {
+            _ParentWndHwnd = handle;
+            this.delayTimer = new DispatcherTimer();
+            this.delayTimer.Interval = new TimeSpan(0, 0, 1);
+            this.delayTimer.Tick += OnDelayInit;
+            this.delayTimer.Start();
+        }
+
+        private void OnDelayInit(object sender, EventArgs e)
+        {
+            delayTimer.Stop();
+            _GraphMgr.SetProduction(_Production, 0, 0);
+            _GraphMgr.SetParentWindowEx((int)_ParentWndHwnd);
+            _GraphMgr.Preview(0);
+
+            _GraphMgr.GetGraphStartEndPos(out _VideoStartPositon, out _VideoEndPosition);
+            _VideoDuration = _VideoEndPosition - _VideoStartPositon;
+
+            _IsInitCompleted = true;
+
+            OnPropertyChanged("VideoDuration");
+
+            InitChapterList();
+        }
+
+        // the embedded chapter pane: the graph is made here and given its production by SetProduction
+        public void Init(IntPtr handle)
+        {
+            _ParentWndHwnd = handle;
+            _GraphMgr = new VCEGraphManagerClass();
+            _GraphMgr.SetParentWindowEx((int)_ParentWndHwnd);
+            _IsInitCompleted = true;
+        }
+
+        public void Deinit()
+        {
+            Reset();
+        }
+        #endregion // initialization
+
         #region commonds
+        private DelegateCommand _CancelCommand;
+        public ICommand CancelCommand
+        {
+            get
+            {
+                return _CancelCommand ?? (_CancelCommand = new DelegateCommand(() =>
+                    {
+                        CloseDialog(true);
+                    }));
+            }
+        }
+
+        private DelegateCommand _DoneCommand;
+        public ICommand DoneCommand
+        {
+            get
+            {
+                return _DoneCommand ?? (_DoneCommand = new DelegateCommand(() =>
+                    {
+                        CloseDialog(false);
+                    }));
+            }
+        }
+
+        private void CloseDialog(bool isCancel)
+        {
+            ApplyChapters(isCancel);
+            Deinit();
+            _AppController.WindowService.CloseDialog("ChapterDet", !isCancel);
+        }
+
         private DelegateCommand _PlayCommand;
         public ICommand PlayCommand
         {

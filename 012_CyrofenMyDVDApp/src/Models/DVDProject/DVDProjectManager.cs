@@ -16,7 +16,6 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
     using Cyrofen.MyDVDApp.Utility.General;
     using Cyrofen.MyDVDApp.Utility;
     using Cyrofen.MyDVDApp.Interfaces;
-    using Cyrofen.MyDVDApp.Resources;
     using Microsoft.WindowsAPICodePack.Shell;
     using DSChapterDetectDialogLib;
     using System.Runtime.Versioning;

@@ -1,0 +1,19 @@
+/*
+ * Stand-in for the engine's DVDBValidateDlg type library (the native host, not on this machine):
+ * the validation dialog that DVDProjectManager.ValidateProject news up, with the one member it
+ * calls. The dialog belongs to the host; this stand-in shows nothing.
+ */
+namespace DVDBValidateDlg
+{
+    public interface IDVDBValidateDlgObj
+    {
+        void Validate(int hWndParent, object pProjectData, int options);
+    }
+
+    public class CDVDBValidateDlgObjClass : IDVDBValidateDlgObj
+    {
+        public void Validate(int hWndParent, object pProjectData, int options)
+        {
+        }
+    }
+}
