@@ -14,6 +14,8 @@ using Cyrofen.MyDVDApp.Models.DVDProject;
 using Cyrofen.MyDVDApp.Utility;
 using Cyrofen.MyDVDApp.ViewModels;
 using Cyrofen.MyDVDApp.Views;
+using AppResources = Cyrofen.MyDVDApp.Properties.Resources;
+using AppSettings = Cyrofen.MyDVDApp.Properties.Settings;
 
 namespace Cyrofen.MyDVDApp
 {
@@ -211,33 +213,33 @@ namespace Cyrofen.MyDVDApp
 
         public bool DefaultProjectAspectIs16x9
         {
-            get { return Properties.Settings.Default.DefaultProjectAspect == "16x9"; }
-            set { Properties.Settings.Default.DefaultProjectAspect = value ? "16x9" : "4x3"; }
+            get { return AppSettings.Default.DefaultProjectAspect == "16x9"; }
+            set { AppSettings.Default.DefaultProjectAspect = value ? "16x9" : "4x3"; }
         }
 
         public string DefaultProjectTheme
         {
-            get { return Properties.Settings.Default.DefaultProjectTheme; }
-            set { Properties.Settings.Default.DefaultProjectTheme = value; }
+            get { return AppSettings.Default.DefaultProjectTheme; }
+            set { AppSettings.Default.DefaultProjectTheme = value; }
         }
 
         public bool ShowProjectSelectionPage
         {
-            get { return Properties.Settings.Default.ShowProjectSelectionPage; }
-            set { Properties.Settings.Default.ShowProjectSelectionPage = value; }
+            get { return AppSettings.Default.ShowProjectSelectionPage; }
+            set { AppSettings.Default.ShowProjectSelectionPage = value; }
         }
 
         public MyDVDProjectType LastProjectType
         {
-            get { return (MyDVDProjectType)Properties.Settings.Default.LastProjectType; }
-            set { Properties.Settings.Default.LastProjectType = (int)value; }
+            get { return (MyDVDProjectType)AppSettings.Default.LastProjectType; }
+            set { AppSettings.Default.LastProjectType = (int)value; }
         }
 
         // AppWindow writes "magic" or "advanced"; the default is "Magic".
         public ViewMode LastWorkPageView
         {
-            get { return string.Equals(Properties.Settings.Default.LastWorkPageView, "advanced", StringComparison.OrdinalIgnoreCase) ? ViewMode.AdvancedDVDMaker : ViewMode.MagicDVD; }
-            set { Properties.Settings.Default.LastWorkPageView = value == ViewMode.MagicDVD ? "magic" : "advanced"; }
+            get { return string.Equals(AppSettings.Default.LastWorkPageView, "advanced", StringComparison.OrdinalIgnoreCase) ? ViewMode.AdvancedDVDMaker : ViewMode.MagicDVD; }
+            set { AppSettings.Default.LastWorkPageView = value == ViewMode.MagicDVD ? "magic" : "advanced"; }
         }
 
         public ViewMode CurrentWorkPageView
@@ -247,18 +249,18 @@ namespace Cyrofen.MyDVDApp
 
         public string LastOpenedOrSavedProject
         {
-            get { return Properties.Settings.Default.LastOpenedOrSavedProject; }
-            set { Properties.Settings.Default.LastOpenedOrSavedProject = value; }
+            get { return AppSettings.Default.LastOpenedOrSavedProject; }
+            set { AppSettings.Default.LastOpenedOrSavedProject = value; }
         }
 
         public void PutSetting(string name, object value)
         {
-            Properties.Settings.Default[name] = value;
+            AppSettings.Default[name] = value;
         }
 
         public object GetSetting(string name)
         {
-            return Properties.Settings.Default[name];
+            return AppSettings.Default[name];
         }
 
         #endregion
@@ -282,7 +284,7 @@ namespace Cyrofen.MyDVDApp
 
         public string GetStringResource(string name)
         {
-            return Properties.Resources.ResourceManager.GetString(name, Properties.Resources.Culture);
+            return AppResources.ResourceManager.GetString(name, AppResources.Culture);
         }
 
         public Window GetAppWnd()
@@ -298,6 +300,7 @@ namespace Cyrofen.MyDVDApp
         public event ProjectEventHandler OnProjectReloaded;
         public event ProjectEventHandler OnProjectClosed;
         public event DVDMenuEditorMouseEventHandler DVDMenuEditorMouseEvent;
+        public event DVDMenuTreeSelectedNodeChangedHandler OnDVDMenuTreeSelectedNodeChanged;
         public event EventHandler AppWndLoadedEvent;
         public event EventHandler<USBDiskChangedEventArgs> DeviceChangedEvent;
 
@@ -319,6 +322,12 @@ namespace Cyrofen.MyDVDApp
         public void NotifyDVDMenuEditorMouseEvent(IntPtr wParam, IntPtr lParam)
         {
             DVDMenuEditorMouseEvent?.Invoke(wParam, lParam);
+        }
+
+        public void NotifyDVDMenuTreeSelectedNodeChangedHandler(Models.UEDVDMenuTreeItemData selectedNode, Models.UEDVDMenuTreeItemData newTitleNode,
+            Models.UEDVDMenuTreeItemData oldTitleNode, Models.UEDVDMenuTreeItemData newChapterMenuNode, bool isChapterMenuNode)
+        {
+            OnDVDMenuTreeSelectedNodeChanged?.Invoke(selectedNode, newTitleNode, oldTitleNode, newChapterMenuNode, isChapterMenuNode);
         }
 
         public void NotifyAppWndLoaded()

@@ -47,9 +47,9 @@ namespace Cyrofen.MyDVDApp
             {
                 // The view takes the cached view model of the same mode, so GetView and
                 // GetViewModel share one instance.
-                if (ViewMode.Magic == mode)
+                if (ViewMode.MagicDVD == mode)
                     view = new MagicDVDMakerView(GetViewModel(mode) as MagicDVDMakerViewModel);
-                else if (ViewMode.Advanced == mode)
+                else if (ViewMode.AdvancedDVDMaker == mode)
                     view = new AdvancedDVDMakerView(GetViewModel(mode) as AdvancedDVDMakerViewModel);
 
                 // Modes other than Magic and Advanced leave view null; nothing is cached and null
@@ -74,9 +74,9 @@ namespace Cyrofen.MyDVDApp
             }
             else
             {
-                if (ViewMode.Magic == mode)
+                if (ViewMode.MagicDVD == mode)
                     viewModel = new MagicDVDMakerViewModel(_AppController);
-                else if (ViewMode.Advanced == mode)
+                else if (ViewMode.AdvancedDVDMaker == mode)
                     viewModel = new AdvancedDVDMakerViewModel(_AppController);
 
                 // Unknown modes are not cached, so each call for them returns null again.

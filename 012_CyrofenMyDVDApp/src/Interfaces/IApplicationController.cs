@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using Cyrofen.MyDVDApp;
+using Cyrofen.MyDVDApp.Models;
 using Cyrofen.MyDVDApp.Models.DVDProject;
 using Cyrofen.MyDVDApp.ViewModels;
 using Microsoft.Win32;
@@ -8,6 +9,8 @@ using Microsoft.Win32;
 namespace Cyrofen.MyDVDApp.Interfaces
 {
     public delegate void DVDMenuEditorMouseEventHandler(IntPtr wParam, IntPtr lParam);
+    public delegate void DVDMenuTreeSelectedNodeChangedHandler(UEDVDMenuTreeItemData selectedNode, UEDVDMenuTreeItemData newTitleNode,
+        UEDVDMenuTreeItemData oldTitleNode, UEDVDMenuTreeItemData newChapterMenuNode, bool isChapterMenuNode);
 
     public interface IApplicationController
     {
@@ -64,6 +67,10 @@ namespace Cyrofen.MyDVDApp.Interfaces
 
         event DVDMenuEditorMouseEventHandler DVDMenuEditorMouseEvent;
         void NotifyDVDMenuEditorMouseEvent(IntPtr wParam, IntPtr lParam);
+
+        event DVDMenuTreeSelectedNodeChangedHandler OnDVDMenuTreeSelectedNodeChanged;
+        void NotifyDVDMenuTreeSelectedNodeChangedHandler(UEDVDMenuTreeItemData selectedNode, UEDVDMenuTreeItemData newTitleNode,
+            UEDVDMenuTreeItemData oldTitleNode, UEDVDMenuTreeItemData newChapterMenuNode, bool isChapterMenuNode);
 
         event EventHandler AppWndLoadedEvent;
         void NotifyAppWndLoaded();

@@ -11,6 +11,8 @@ using System.Windows.Media.Imaging;
 using System.Windows.Resources;
 using Cyrofen.MyDVDApp.Utility;
 using System.Windows.Data;
+using System.Linq;
+using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Cyrofen.MyDVDApp.Models
 {
@@ -275,6 +277,43 @@ namespace Cyrofen.MyDVDApp.Models
         public ImageSource NodeTypeIcon { get; private set; }
 
         public string ThemeFilePath { get; set; }
+
+        /// <summary>
+        /// 1-based order of a chapter node among its title's chapters, counting the chapters on the
+        /// chapter menu's earlier pages; 0 for other nodes
+        /// </summary>
+        public int ChapterOrder
+        {
+            get
+            {
+                if (DSMenuNodeType != UEDVDMenuTreeNodeType.ChapterNode || ParentNode == null)
+                    return 0;
+                int order = ParentNode.SubMenus.Where(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode).ToList().IndexOf(this) + 1;
+                for (var page = ParentNode; page.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNavigationNode && page.ParentNode != null; page = page.ParentNode)
+                    order += page.ParentNode.SubMenus.Count(p => p.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterNode);
+                return order;
+            }
+        }
+
+        /// <summary>
+        /// Width to height of the video of this node or of its nearest ancestor that has one; 0 if none
+        /// </summary>
+        public double VideoAspectRatio
+        {
+            get
+            {
+                for (var node = this; node != null; node = node.ParentNode)
+                {
+                    if (File.Exists(node.NodeThumbnailFilePath))
+                    {
+                        var video = ShellFile.FromFilePath(node.NodeThumbnailFilePath).Properties.System.Video;
+                        if (video.FrameWidth.Value.HasValue && video.FrameHeight.Value.GetValueOrDefault() > 0)
+                            return (double)video.FrameWidth.Value.Value / video.FrameHeight.Value.Value;
+                    }
+                }
+                return 0;
+            }
+        }
 
         /// <summary>
         /// get the default node thumbnail

@@ -814,7 +814,7 @@ namespace Cyrofen.MyDVDApp.Views
                 UEDVDMenuTreeItemData introMovieNode = _VM.GetIntroNode();
 
                 // Setting the thumbnail to the intro node
-                introMovieNode.ContentThumbnail = DVDProjectManager.Inst.GetImageSourceByPath(strTitlePath);
+                introMovieNode.NodeThumbnail = DVDProjectManager.Inst.GetImageSourceByPath(strTitlePath);
                 introMovieNode.HasBeenSetData = true;
                 introMovieNode.NodeTitle = _VM.GetStringResourceFromApplicationController("Intro_Video_Label");
             }
@@ -1458,7 +1458,7 @@ namespace Cyrofen.MyDVDApp.Views
                         {
                             DVDProjectManager.Inst.AddIntroVideo(fullFileNames[0]);
                             UEDVDMenuTreeItemData introMovieNode = _VM.GetIntroNode();
-                            introMovieNode.ContentThumbnail = DVDProjectManager.Inst.GetImageSourceByPath(fullFileNames[0]);
+                            introMovieNode.NodeThumbnail = DVDProjectManager.Inst.GetImageSourceByPath(fullFileNames[0]);
                             introMovieNode.HasBeenSetData = true;
                             introMovieNode.NodeTitle = _VM.GetStringResourceFromApplicationController("Intro_Video_Label"); 
                         }
@@ -2512,7 +2512,7 @@ namespace Cyrofen.MyDVDApp.Views
                 if (rootMenu != null && rootMenu.DSMenuNodeType == UEDVDMenuTreeNodeType.RootNode)
                 {
                     DVDProjectManager.Inst.RemoveIntroVideo();
-                    introMovieNode.ContentThumbnail = null;
+                    introMovieNode.NodeThumbnail = null;
                     introMovieNode.HasBeenSetData = false;
                     introMovieNode.NodeTitle = _VM.GetStringResourceFromApplicationController("Drag_Intro_Video_Label");
                 }

@@ -77,7 +77,9 @@ namespace Cyrofen.MyDVDApp.Models.Burn
       _Burner = new Burner();
       // The project data is handed to the component before any handler is attached, so the
       // handlers are hooked to a burner that has already been initialized.
-      _Burner.InitDSBurn(projectDataObject);
+      _Burner._GraphMgr = new GraphBuilderLib.VCEGraphManagerClass();
+      _Burner._GraphMgr.NotifyGraphEvent += _Burner.OnGraphManagerEvent;
+      _Burner.Initialize(projectDataObject, _Burner._GraphMgr);
       _Burner.AttachBurnEventHandler(onBurningProgress, onBurningError, onBurningStateChanged, onPlasmaEvent);
 
       return _Burner;

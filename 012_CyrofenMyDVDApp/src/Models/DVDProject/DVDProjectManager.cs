@@ -798,6 +798,20 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
             }
             return null;
         }
+        /// <summary>
+        /// The chapter pane embedded in the Advanced page, which SwitchChapter moves to a chapter
+        /// </summary>
+        public Cyrofen.MyDVDApp.ViewModels.ChapterDetWindowViewModel ChapterSheet {
+            get;
+            set;
+        }
+        /// <summary>
+        /// Seek the chapter pane to the chapter with this 1-based order (0: the title's start)
+        /// </summary>
+        public void SwitchChapter(int chapterOrder) {
+            if (ChapterSheet != null)
+                ChapterSheet.SwitchChapter(chapterOrder);
+        }
         public void DeleteChapterMenu(int dsMenuButtonDeleteID) {
             object oButton = FindObjectByID(dsMenuButtonDeleteID);
             if (oButton != null) {
@@ -1761,6 +1775,7 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
             projectUtilitiesProxy.SetMainWindowHWND(helper.Handle.ToInt32());
         }
         public delegate void ProxyEventHandler(IntPtr wParam, IntPtr lParam);
+        public delegate void ChapterEditingFinishedEventHandler(int dsTitleButtonID, Action doneHandler);
         public event ProxyEventHandler ApplyThemeCompleted;
         public event ProxyEventHandler ApplyThemeOnSingleMenuCompleted;
         public event ProxyEventHandler NewProjectCompletedEvent;
@@ -2136,7 +2151,7 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
                 TitleNode title = tts.FirstOrDefault<TitleNode>();
                 var currTitle = addTitleFunc(Path.Combine(title.titleFilePath, title.titleFileName));
                 if (currTitle != null) {
-                    spMarkers = currTitle.GetProduction();
+                    spMarkers = currTitle.GetProduction() as IMarker;
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(currTitle);
                     foreach (var chapter in title.Chapters) {
                         addOneChapterAct(chapter.DisplayLabel, chapter.ToSeconds(), spMarkers);
