@@ -24,6 +24,11 @@ namespace Cyrofen.MyDVDApp.UserControls
 
         public event PrePerformDragOperationHandler PrePerformDragOperation;
 
+        /// <summary>
+        /// The element that the items are dragged to.
+        /// </summary>
+        public UIElement DragDropTarget { get; set; }
+
         public ListViewDragSourceManager(ListView listView)
         {
             _listView = listView;
