@@ -29,7 +29,7 @@ namespace Cyrofen.MyDVDApp
 
         public bool? ShowDialog(string winName, params object[] args)
         {
-            return ShowDialog(winName, null, args);
+            return ShowDialog(winName, (ViewModelBase)null, args);
         }
 
         public bool? ShowDialog(string winName, ViewModelBase vm, params object[] args)

@@ -344,7 +344,13 @@ namespace Cyrofen.MyDVDApp.UserControls
             var fn = (string)e.Parameter;
             if (!string.IsNullOrEmpty(fn))
             {
-                System.Diagnostics.Debug.WriteLine(String.Format("Want to play file :{0}",fn));
+                // played as a double-click on the item: the owner previews it
+                var fItem = previewPanel.Items.OfType<UEFileItem>().FirstOrDefault(p => p.fullFileName == fn);
+                var parent = _UEFileItemMouseDoubleClicked;
+                if (fItem != null && parent != null)
+                {
+                    parent(fItem);
+                }
             }
         }
 

@@ -71,6 +71,7 @@ namespace Cyrofen.MyDVDApp.Views
             DVDMakerViewModelBase vm = DataContext as DVDMakerViewModelBase;
             if (vm != null)
             {
+                e.CanExecute = vm.EnableBurning;
             }
         }
 

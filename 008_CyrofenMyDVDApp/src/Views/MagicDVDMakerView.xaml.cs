@@ -29,6 +29,7 @@ namespace Cyrofen.MyDVDApp.Views
         {
             this.DataContext = _VM = vm;
             InitializeComponent();
+            InitProjectTypeCollection();
 
             this.ProgressPanel.ProgressData = _VM.ProgressData;
             this.ProgressPanel.CompleteData = _VM.CompleteData;

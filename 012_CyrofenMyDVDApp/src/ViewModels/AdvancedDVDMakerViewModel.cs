@@ -385,6 +385,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 // Bug 2112527 : Add this handler to let ViewModel's application command to know that we are edit DVD menu title so command shouldn't process.
                 AxCDSMenuEditCtrl.OnExitTextEditMode += new EventHandler(AxCDSMenuEditCtrl_OnExitTextEditMode);
                 AxCDSMenuEditCtrl.OnEnterTextEditMode += new EventHandler(AxCDSMenuEditCtrl_OnEnterTextEditMode);
+                AxCDSMenuEditCtrl.ViewChanged += (s, e) => DisplayedMenuID = e.dwId; // the menu the editor shows now
             }
             else
                 AxCDSMenuEditCtrl.DeInitialize();
@@ -403,6 +404,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         void AxCDSMenuEditCtrl_OnEnterTextEditMode(object sender, EventArgs e)
         {
             DVDProjectManager.Inst.SetProjectChanged();
+            EditDVDText(); // the text-editor agent exists while the control edits a text
         }
 
         /// <summary>

@@ -917,10 +917,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                         Application.Current.Dispatcher.Invoke(new Action(() =>
                                         {
                                             ThemeContainer.AddNewTheme(importedThemePath);
+                                            _AppController.EnableAppWnd(true, true, false);
                                         }));
-
-
-                                        _AppController.EnableAppWnd(true, true, false);
                                     });
                                 threadToUpdateDVD = new System.Threading.Thread(proc);
                                 threadToUpdateDVD.SetApartmentState(System.Threading.ApartmentState.STA);

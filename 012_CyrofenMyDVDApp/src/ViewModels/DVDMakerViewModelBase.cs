@@ -39,7 +39,12 @@ namespace Cyrofen.MyDVDApp.ViewModels
         public AxCDSMenuEditCtrl AxCDSMenuEditCtrl { get; set; }
         public WindowsFormsHost MenuEditorHost { get; set; }
 
-        public DiscSpaceIndicatorControlViewModel DiscSpaceIndicatorCtrlVM { get; set; }
+        private DiscSpaceIndicatorControlViewModel _DiscSpaceIndicatorCtrlVM;
+        public DiscSpaceIndicatorControlViewModel DiscSpaceIndicatorCtrlVM
+        {
+            get { return _DiscSpaceIndicatorCtrlVM; }
+            set { this.SetProperty(ref _DiscSpaceIndicatorCtrlVM, value, "DiscSpaceIndicatorCtrlVM"); }
+        }
 
         public bool EnablePlayMotion
         {

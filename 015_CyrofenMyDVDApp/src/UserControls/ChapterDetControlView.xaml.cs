@@ -17,6 +17,8 @@ namespace Cyrofen.MyDVDApp.UserControls
         {
             DataContext = _VM = new ChapterDetWindowViewModel((App)Application.Current);
             InitializeComponent();
+            // while the pane shows, the chapters of the title picked in the menu tree are edited here
+            IsVisibleChanged += (sender, e) => Models.DVDProject.DVDProjectManager.Inst.ChapterSheet = IsVisible ? _VM : null;
             playSlider.AddHandler(PreviewMouseLeftButtonDownEvent, (MouseButtonEventHandler)((sender, e) =>
             {
                 Console.WriteLine("mouse left button down on slider");

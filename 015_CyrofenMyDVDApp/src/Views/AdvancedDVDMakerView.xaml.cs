@@ -411,6 +411,7 @@ namespace Cyrofen.MyDVDApp.Views
         private void CanExecute_burnProjectCommand(object sender, CanExecuteRoutedEventArgs e)
         {
             DVDMakerViewModelBase vmBase = this.DataContext as DVDMakerViewModelBase;
+            e.CanExecute = vmBase != null && vmBase.EnableBurning;
         }
 
         private void Execute_burnProjectCommand(object sender, ExecutedRoutedEventArgs e)
@@ -945,7 +946,7 @@ namespace Cyrofen.MyDVDApp.Views
         {
             if (!_VM.ShowMenuTreeView && _VM.AxCDSMenuEditCtrl != null)
             {
-
+                _VM.MakeDynamicMotion = !_VM.MakeDynamicMotion;
             }
         }
         #endregion

@@ -165,7 +165,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
         public ChapterDetWindowViewModel(IApplicationController ac, object production, object graphMgr)
             : base(ac)
         {
-            _GraphMgr = new VCEGraphManagerClass();
+            _GraphMgr = (VCEGraphManager)graphMgr;
+            _GraphMgr.NotifyGraphPosition += NotifyGraphPositionEventHandler;
             _Production = production;
             IsSpinnerVisible = true;
         }
@@ -203,12 +204,14 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
             _ParentWndHwnd = handle;
             _GraphMgr = new VCEGraphManagerClass();
+            _GraphMgr.NotifyGraphPosition += NotifyGraphPositionEventHandler;
             _GraphMgr.SetParentWindowEx((int)_ParentWndHwnd);
             _IsInitCompleted = true;
         }
 
         public void Deinit()
         {
+            _GraphMgr.NotifyGraphPosition -= NotifyGraphPositionEventHandler; // the dialog's graph is the shared one
             Reset();
         }
         #endregion // initialization

@@ -778,7 +778,10 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
                     var chapDetectHelper = new ChapterDetectionDlgClass();
                     chapDetectHelper.Init(prod, GraphManager as Object);
                     Boolean bIsOK = false;
-                    if (chapterPoints == null) {
+                    if (chapterPoints == null && ChapterSheet != null) {
+                        ChapterSheet.SetProduction(prod, dsTitleButtonID, action, OnChapterEditingFinished);
+                    }
+                    else if (chapterPoints == null) {
                         bIsOK = _AppController.WindowService.ShowDialog("ChapterDet", prod, GraphManager).Value;
                     }
                     else {
@@ -787,11 +790,7 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
                     }
                     _AppController.StartAutoSave();
                     if (bIsOK) {
-                        MakeChapterMenuDoneHandler = action;
-                        _AppController.EnableAppWnd(false, false, true);
-                        _AppController.SetAppWindowBusyText(_AppController.GetStringResource("Make_Chapter_Menu_Label"));
-                        projectUtilitiesProxy.MakeChapterMenuBtn(ProjectDataObj, (button as IDSMenuButton).ID);
-                        SetProjectChanged();
+                        OnChapterEditingFinished((button as IDSMenuButton).ID, action);
                         return null;
                     }
                 }
@@ -799,7 +798,7 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
             return null;
         }
         /// <summary>
-        /// The chapter pane embedded in the Advanced page, which SwitchChapter moves to a chapter
+        /// The chapter pane embedded in the Advanced page while it shows: AddOrEditChapterMenu hands it the title, SwitchChapter moves it to a chapter
         /// </summary>
         public Cyrofen.MyDVDApp.ViewModels.ChapterDetWindowViewModel ChapterSheet {
             get;
@@ -811,6 +810,16 @@ namespace Cyrofen.MyDVDApp.Models.DVDProject {
         public void SwitchChapter(int chapterOrder) {
             if (ChapterSheet != null)
                 ChapterSheet.SwitchChapter(chapterOrder);
+        }
+        /// <summary>
+        /// Make the chapter menu of the title button whose chapters were edited; doneHandler runs when the proxy reports it made
+        /// </summary>
+        private void OnChapterEditingFinished(int dsTitleButtonID, Action doneHandler) {
+            MakeChapterMenuDoneHandler = doneHandler;
+            _AppController.EnableAppWnd(false, false, true);
+            _AppController.SetAppWindowBusyText(_AppController.GetStringResource("Make_Chapter_Menu_Label"));
+            projectUtilitiesProxy.MakeChapterMenuBtn(ProjectDataObj, dsTitleButtonID);
+            SetProjectChanged();
         }
         public void DeleteChapterMenu(int dsMenuButtonDeleteID) {
             object oButton = FindObjectByID(dsMenuButtonDeleteID);
