@@ -1,6 +1,7 @@
 /*
  * Stand-in for the CPSCommonInterfacesLib type library, which is not on this machine: the wizard
- * interface that the chapter-detection dialog implements, with the members it implements.
+ * interface that the chapter-detection dialog implements, with the members it implements. Its GUID
+ * is a placeholder: the real one is in no given file.
  */
 namespace CPSCommonInterfacesLib
 {

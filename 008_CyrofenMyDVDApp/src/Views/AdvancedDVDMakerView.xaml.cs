@@ -880,7 +880,7 @@ namespace Cyrofen.MyDVDApp.Views
         private async void UEMyDVDThemeCtrl_UEDVDThemeChanged_1(object sender, UEDVDThemeItemSelectionChangedArge e)
         {
 
-            if (e.SelectedThemeItemKind == UEDVDThemeItemKind.themekind)
+            if (e.SelectedThemeItemKind == UEDVDThemeItemKind.HomeTheme)
             {
                 // Apply the DVD theme to the DVD project.
                 string themePath = e.ThemeItem.ThemeStyleName;
@@ -906,7 +906,7 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 if (_VM.SelectedMenuTreeNode != null)
                 {
-                    if (e.SelectedThemeItemKind == UEDVDThemeItemKind.menukind)
+                    if (e.SelectedThemeItemKind == UEDVDThemeItemKind.MenuThemeOrIntroMenuTheme)
                     {
                         if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.SubMenu ||
                             _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.LimitedSetofTitles ||
@@ -925,7 +925,7 @@ namespace Cyrofen.MyDVDApp.Views
                         }
                     }
                     // Only Chapter Menu
-                    else if (e.SelectedThemeItemKind == UEDVDThemeItemKind.chapterkind)
+                    else if (e.SelectedThemeItemKind == UEDVDThemeItemKind.ChapterMenuTheme)
                     {
                         if (_VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterMenu ||
                             _VM.SelectedMenuTreeNode.DSMenuNodeType == UEDVDMenuTreeNodeType.ChapterSubMenu)
