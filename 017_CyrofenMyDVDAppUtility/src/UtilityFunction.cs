@@ -282,7 +282,7 @@ namespace Cyrofen.MyDVDApp.Utility
         /// <summary>
         /// The configuration file that ships beside the program.
         /// </summary>
-        public const string CONFIGURATION_FILE_NAME = "MyDVDAppConfiguration.xml";
+        private const string CONFIGURATION_FILE_NAME = "MyDVDAppConfiguration.xml";
 
         public static Dictionary<string, bool> CheckAllowedProjectTypesFromConfiguraionFile()
         {
