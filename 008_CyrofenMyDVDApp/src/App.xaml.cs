@@ -59,6 +59,9 @@ namespace Cyrofen.MyDVDApp
                 return;
             }
 
+            if (LastProjectType == MyDVDProjectType.BlurayProject && !UtilityFunction.BDProjectEnabled())
+                LastProjectType = MyDVDProjectType.DVDProject;
+
             string extension = Path.GetExtension(commandLineFile);
             bool isProjectFile = string.Equals(extension, ".MyDVD", StringComparison.OrdinalIgnoreCase) && File.Exists(commandLineFile);
             bool isTransferFile = string.Equals(extension, ".xml", StringComparison.OrdinalIgnoreCase) && File.Exists(commandLineFile);
@@ -92,6 +95,8 @@ namespace Cyrofen.MyDVDApp
             _CurrentWorkPageView = LastWorkPageView;
             _AppWndVM = new AppWindowViewModel(this);
             _AppWndVM.MainViewContentMode = _CurrentWorkPageView;
+            DVDProjectManager.Inst.NewProjectCompletedEvent += (wParam, lParam) => StartAutoSave();
+            DVDProjectManager.Inst.OpenProjectCompletedEvent += (wParam, lParam) => StartAutoSave();
 
             DVDMakerViewModelBase pageVM = _ViewManager.GetViewModel(_CurrentWorkPageView) as DVDMakerViewModelBase;
             if (isProjectFile)
@@ -375,11 +380,12 @@ namespace Cyrofen.MyDVDApp
             _AppWndVM.AppTitleText = strTitleText;
         }
 
-        // The timer is the app window view model's; AppWindow starts it only when the user turns
-        // auto-save on, as EnableAutoSave is set before its change handler is attached.
+        // Starts or resumes the app window view model's timer, only while Auto Save is ticked; called
+        // when a new or opened project completes and when a dialog that paused it closes.
         public void StartAutoSave()
         {
-            _AppWndVM.StartAutoSave();
+            if (_AppWndVM.EnableAutoSave)
+                _AppWndVM.StartAutoSave();
         }
 
         public void PauseAutoSave()

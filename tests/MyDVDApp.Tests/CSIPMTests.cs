@@ -8,17 +8,6 @@ namespace MyDVDApp.Tests
     public class CSIPMTests
     {
         [Fact]
-        public void PCUCoreRefusesLicenceStatusTypeAndActivation()
-        {
-            IPCUCore pcu = new MessagingSystem().CreatePCU("dir", "nlr.dll", "lang", "data.dll", "key", "app.dta", "product");
-
-            Assert.Equal(ePCU_FUNCTIONS_RETURN.ePCU_ErrorInvalidLicense, pcu.GetStatus(out ePCUStatus status, "product"));
-            Assert.Equal(ePCUStatus.ePCUError, status);
-            Assert.Equal(ePCULicenseType.eUnknownLicenseType, pcu.GetLicenseType("product"));
-            Assert.Equal(ePCU_FUNCTIONS_RETURN.ePCU_ErrorInvalidLicense, pcu.ActivateProduct("product"));
-        }
-
-        [Fact]
         public void MapsComponentCodesAndRunTimeEvents()
         {
             foreach (PCU_FUNCTIONS_RETURN code in Enum.GetValues<PCU_FUNCTIONS_RETURN>())

@@ -24,6 +24,12 @@ namespace MyDVDApp.Tests
         }
 
         [Fact]
+        public void GivesTheKnownCipherTextOfTheReadmeExample()
+        {
+            Assert.Equal("OjCFGBNgKwv1FbPwxZJH3A==", new CryptLib(Key, IV).Encrypt("text"));
+        }
+
+        [Fact]
         public void RefusesKeyOrIVOfWrongLength()
         {
             Assert.Throws<ArgumentException>(() => new CryptLib("short", IV));

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Cyrofen.MyDVDApp.Utility;
 using Xunit;
@@ -14,6 +15,14 @@ namespace MyDVDApp.Tests
 
             Assert.True(projectTypes["dvd-project"] && projectTypes["avchd-project"] && projectTypes["bd-project"]);
             Assert.True(menuItems["upgrade-allowed"] && menuItems["register-allowed"]);
+        }
+
+        [Fact]
+        public void BlurayGatesStayClosedWhenTheLicenceRefuses()
+        {
+            Assert.False(UtilityFunction.BDProjectEnabled());
+            Assert.False(UtilityFunction.CFAIsBlurActivated());
+            Assert.False(UtilityFunction.ActivateBlurForProduct(IntPtr.Zero, "title"));
         }
     }
 }

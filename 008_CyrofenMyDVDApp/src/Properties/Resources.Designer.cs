@@ -935,6 +935,12 @@ namespace Cyrofen.MyDVDApp.Properties {
             }
         }
         
+        public static string Menu_Tools_Validate {
+            get {
+                return ResourceManager.GetString("Menu_Tools_Validate", resourceCulture);
+            }
+        }
+        
         public static string MenuStyle_BD_Label {
             get {
                 return ResourceManager.GetString("MenuStyle_BD_Label", resourceCulture);

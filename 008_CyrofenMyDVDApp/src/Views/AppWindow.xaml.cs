@@ -78,7 +78,7 @@ namespace Cyrofen.MyDVDApp.Views
                     {
                         try
                         {
-                            Process.Start(pdfPath);
+                            Process.Start(new ProcessStartInfo(pdfPath) { UseShellExecute = true });
                         }
                         catch (Exception e)
                         {

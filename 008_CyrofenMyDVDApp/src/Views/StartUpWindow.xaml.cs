@@ -2,7 +2,9 @@
  * Lets the user start a new project (type, name and folder) or open an existing one. A new
  * project's name and folder are held by SubWndVM, which the window makes when none is given; an
  * opened project's file is left in OpenProjectFromProjectFileName. Both close with DialogResult
- * true. While HideCloseButton is set the window closes only that way.
+ * true. While HideCloseButton is set the window closes only that way. Blu-ray is offered only when
+ * the configuration file allows it and its licence gate passes; a created project's folder is kept
+ * as the default folder of the next new project.
  */
 using System.ComponentModel;
 using System.IO;
@@ -10,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Cyrofen.MyDVDApp.Interfaces;
 using Cyrofen.MyDVDApp.Models.DVDProject;
+using Cyrofen.MyDVDApp.Utility;
 using Cyrofen.MyDVDApp.ViewModels;
 
 namespace Cyrofen.MyDVDApp.Views
@@ -27,6 +30,9 @@ namespace Cyrofen.MyDVDApp.Views
             {
                 vm.SubWndVM = new ProjectNameWindowViewModel(Application.Current as IApplicationController);
             }
+            vm.BDProjectEnabled = vm.BDProjectEnabled && UtilityFunction.BDProjectEnabled();
+            if (!vm.BDProjectEnabled && vm.MyDVDProjectType == MyDVDProjectType.BlurayProject)
+                vm.MyDVDProjectType = MyDVDProjectType.DVDProject;
             DataContext = _VM = vm;
             InitializeComponent();
 
@@ -62,6 +68,7 @@ namespace Cyrofen.MyDVDApp.Views
                 MessageBox.Show(this, _VM.GetStringResourceFromApplicationController(message), _VM.GetStringResourceFromApplicationController("AppTitle"));
                 return;
             }
+            (Application.Current as IApplicationController).PutSetting("DefaultSavedProjectFolder4NewProject", nameVM.NewProjectFileOfPath);
             _VM.OpenProjectFromProjectFileName = string.Empty;
             DialogResult = true;
         }

@@ -1411,8 +1411,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     }
 
                 };
-                _AutoSaveTimer.Start();
             }
+            _AutoSaveTimer.Start();
             if (_PauseAutoSave)
                 _PauseAutoSave = false;
 
