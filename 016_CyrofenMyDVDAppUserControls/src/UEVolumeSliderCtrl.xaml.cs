@@ -25,6 +25,7 @@ namespace Cyrofen.MyDVDApp.UserControls
         public static DependencyProperty VolumeValueProperty = DependencyProperty.Register("VolumeValue", typeof(double), typeof(UEVolumeSliderCtrl), new PropertyMetadata(0.0d, (d, e) =>
             {
                 var ctrl = d as UEVolumeSliderCtrl;
+                ctrl.VM.VolumeValue = (double)e.NewValue;
                 var theAction = ctrl.leftMouseDoubleClickAction;
                 if (theAction != null)
                 {

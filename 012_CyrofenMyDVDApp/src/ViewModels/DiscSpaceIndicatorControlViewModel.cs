@@ -76,6 +76,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 {
                     InitProjectSizeEstimator(DiscMgr.CapacityInGB(_SelectedDiscType) * 1000 * 1000);
                 };
+            if (DVDProjectManager.Inst.ProjectDataObj != null)
+                InitProjectSizeEstimator(DiscMgr.CapacityInGB(_SelectedDiscType) * 1000 * 1000);
             _AppController.OnDVDProjectChanged += new EventHandler(OnProjectChanged);
             DVDProjectManager.Inst.ProjectWillBeClosedEvent += (sender, e) =>
                 {

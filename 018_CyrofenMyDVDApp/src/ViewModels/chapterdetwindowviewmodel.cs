@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Cyrofen.MyDVDApp.Commands;
 using Cyrofen.MyDVDApp.Models.DVDProject;
@@ -1201,7 +1202,22 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             // let the DSChapterDetectDialogLib do the heavy job
             _ChapterDetectHelper.ExtractThumbnail(prod, _GraphMgr, position, tempFilePath);
-            return null;
+
+            FileStream fs = File.Open(tempFilePath, FileMode.Open);
+            BinaryReader br = new BinaryReader(fs);
+
+            FileInfo fInfo = new FileInfo(tempFilePath);
+
+            var bytes = br.ReadBytes((int)fInfo.Length);
+
+            br.Close();
+
+            var bi = new BitmapImage();
+            bi.BeginInit();
+            bi.StreamSource = new MemoryStream(bytes);
+            bi.EndInit();
+
+            return bi;
         }
 
         private void SaveChapterThumbnails()
