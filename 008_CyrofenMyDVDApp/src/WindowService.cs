@@ -109,9 +109,6 @@ namespace Cyrofen.MyDVDApp
                 case "PreviewMedia":
                     wnd = new PreviewWindow(vm as PreviewWindowViewModel);
                     break;
-                case "Progress":
-                    wnd = new ProgressWindow(vm as ProgressWindowViewModel);
-                    break;
             }
             if (wnd != null)
             {

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the CPSCommonInterfacesLib type library, which is not on this machine: the wizard
+ * Stand-in for the CPSCommonInterfacesLib type library, which comes with the engine: the wizard
  * interface that the chapter-detection dialog implements, with the members it implements. Its GUID
  * is a placeholder: the real one is in no given file.
  */

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the engine's DSProjectUtilitiesCOMLib type library (the native host, not on this
- * machine): the project-utilities proxy that DVDProjectManager news up, with the members it calls.
+ * Stand-in for the DSProjectUtilitiesCOMLib type library that comes with the engine (the native
+ * host): the project-utilities proxy that DVDProjectManager news up, with the members it calls.
  * The project data, menus and titles live in the host; this stand-in keeps none, so its methods
  * do nothing and return empty values (null objects, zero counts, empty strings) that the callers
  * already handle. It only remembers the project configuration it is given.

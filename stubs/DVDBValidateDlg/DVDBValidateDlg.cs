@@ -1,5 +1,5 @@
 /*
- * Stand-in for the engine's DVDBValidateDlg type library (the native host, not on this machine):
+ * Stand-in for the DVDBValidateDlg type library that comes with the engine (the native host):
  * the validation dialog that DVDProjectManager.ValidateProject news up, with the one member it
  * calls. The dialog belongs to the host; this stand-in shows nothing.
  */

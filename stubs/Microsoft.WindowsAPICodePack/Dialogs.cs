@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Windows API Code Pack dialogs (Microsoft.WindowsAPICodePack.Dialogs), which no
- * package registry here serves: the common open dialog, shown through WPF's own folder and file
+ * Stand-in for the Windows API Code Pack dialogs (Microsoft.WindowsAPICodePack.Dialogs), which is
+ * not published as a package: the common open dialog, shown through WPF's own folder and file
  * dialogs. Only the members that the program calls are here.
  */
 using System.Windows;

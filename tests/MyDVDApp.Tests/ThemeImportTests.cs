@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Reflection;
 using System.Xml;
 using Cyrofen.MyDVDApp.Properties;
+using Cyrofen.MyDVDApp.Utility.General;
 using Cyrofen.MyDVDApp.ViewModels;
 using Xunit;
 
@@ -41,6 +43,18 @@ namespace MyDVDApp.Tests
             {
                 Directory.Delete(documents, true);
             }
+        }
+
+        [Fact]
+        public void ThemeThatFailedToExportIsListedWithoutItsFolder()
+        {
+            // ImportTheme returns the path under the documents even when the export failed.
+            string missing = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetRandomFileName(), "Mine", "Mine.dmsd");
+
+            UEDVDThemeItem item = new UEDVDThemeItem() { ThemeStyleName = missing };
+
+            Assert.Equal("Mine", item.ThemeTitle);
+            Assert.Null(item.MenuMotionPath);
         }
     }
 }

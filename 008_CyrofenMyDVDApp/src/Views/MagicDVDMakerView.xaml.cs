@@ -59,6 +59,7 @@ namespace Cyrofen.MyDVDApp.Views
                 {
                     Owner = Application.Current.MainWindow
                 };
+                window.UESetMessageText(Properties.Resources.Leaving_Magic_Label);
                 bool? result = window.ShowDialog();
                 if (result.HasValue && result.Value)
                 {

@@ -227,6 +227,8 @@ namespace Cyrofen.MyDVDApp.Views
             if (show != this._IsControlShowing)
             {
                 this._IsControlShowing = show;
+                // A faded-out element still takes the mouse: only the shown dialog does.
+                this.BurnDialog.IsHitTestVisible = show;
 
                 Storyboard storyboard = show ? this._ShowControl : this._HideControl;
                 if (storyboard != null)

@@ -329,6 +329,8 @@ namespace Cyrofen.MyDVDApp.Utility.General
         /// </summary>
         private void SetMotionPaths(string themeFolder, string themeFileName)
         {
+            if (!Directory.Exists(themeFolder))
+                return;
             foreach (string sPath in Directory.GetFiles(themeFolder, string.Format("{0}_*.*", themeFileName)))
             {
                 if (!UtilityFunction.isVideoFile(sPath))
