@@ -1,6 +1,7 @@
 /*
  * Stand-in for the MSXML2 type library of Windows, whose interop is not among the project's files:
- * the interfaces that the interop libraries name in their signatures. No member of them is called, so they declare none.
+ * the interfaces that the interop libraries name in their signatures. No member of them is
+ * called, so they declare none.
  */
 namespace MSXML2
 {

@@ -1,7 +1,7 @@
 /*
- * Stand-in for the Windows API Code Pack dialogs (Microsoft.WindowsAPICodePack.Dialogs), which is
- * not published as a package: the common open dialog, shown through WPF's own folder and file
- * dialogs. Only the members that the program calls are here.
+ * Stand-in for the Windows API Code Pack dialogs (Microsoft.WindowsAPICodePack.Dialogs), which its
+ * maker never published as a package: the common open dialog, shown through WPF's own folder and
+ * file dialogs. Only the members that the program calls are here.
  */
 using System.Windows;
 using Microsoft.Win32;

@@ -1,9 +1,10 @@
 /*
  * Stand-in for the PASMUTILITYLib type library, the licence and messaging component that CSIPM
- * wraps, a native library that comes with the program's installation. It stands in for a licence server that always refuses:
- * there is no licence, activation, registration, serial or purchase, and it makes no key. Every
- * numbered method that returns a code returns PCU_ErrorInvalidLicense, a status or type is -1
- * (a feature's is 1), and the others give false, 0, an empty string, null or IntPtr.Zero. Only the members that CSIPM calls or implements are here.
+ * wraps, a native library that comes with the program's installation. It stands in for a licence
+ * server that always refuses: there is no licence, activation, registration, serial or purchase,
+ * and it makes no key. Every numbered method that returns a code returns PCU_ErrorInvalidLicense, a
+ * status or type is -1 (a feature's is 1), and the others give false, 0, an empty string, null or
+ * IntPtr.Zero. Only the members that CSIPM calls or implements are here.
  */
 namespace PASMUTILITYLib
 {
