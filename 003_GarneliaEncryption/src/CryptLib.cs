@@ -12,9 +12,9 @@ namespace Garnelia.Encryption
     public CryptLib(string encryptionKey, string initializationVector)
     {
       if (String.IsNullOrEmpty(encryptionKey))
-        throw new ArgumentNullException("'encryptionKey' parameter cannot be null.", "encryptionKey");
+        throw new ArgumentNullException("encryptionKey", "'encryptionKey' parameter cannot be null.");
       if (String.IsNullOrEmpty(initializationVector))
-        throw new ArgumentNullException("'IV' parameter cannot be null or empty.", "IV");
+        throw new ArgumentNullException("IV", "'IV' parameter cannot be null or empty.");
 
       if (encryptionKey.Length < 24 || encryptionKey.Length > 24)
         throw new ArgumentException("Encryption key must be exactly 24 characters of ASCII text (24 bytes)");
