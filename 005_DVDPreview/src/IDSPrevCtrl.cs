@@ -84,7 +84,7 @@ public interface IDSPrevCtrl
   [MethodImpl(MethodImplOptions.InternalCall)]
   [DispId(18)]
   void GetGraphManager(
-    [In] [MarshalAs(UnmanagedType.IUnknown)] ref object ppGraphManager);
+    [In] [Out] [MarshalAs(UnmanagedType.IUnknown)] ref object ppGraphManager);
 
   [DispId(19)]
   [MethodImpl(MethodImplOptions.InternalCall)]
@@ -96,7 +96,7 @@ public interface IDSPrevCtrl
 
   [DispId(21)]
   [MethodImpl(MethodImplOptions.InternalCall)]
-  void IsPlaying([In] ref bool pbIsPlaying);
+  void IsPlaying([In] [Out] ref bool pbIsPlaying);
 
   [MethodImpl(MethodImplOptions.InternalCall)]
   [DispId(22)]
