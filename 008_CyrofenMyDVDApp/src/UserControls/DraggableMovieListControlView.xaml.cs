@@ -34,7 +34,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 _VM = (DraggableMovieListControlViewModel)DataContext;
         }
 
-        void OnMovieDropped(object sender, DragEventArgs e)
+        async void OnMovieDropped(object sender, DragEventArgs e)
         {
             var image = sender as Image;
             if (image != null)
@@ -45,7 +45,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 // Get the filepath list from the data payload
                 var files = e.Data.GetData("UEMediaFormat", true) as List<string>;
 
-                _VM.AddTitles(files);
+                await _VM.AddTitles(files);
 
             }
         }
@@ -326,8 +326,8 @@ namespace Cyrofen.MyDVDApp.UserControls
                     if (!_VM.MovieContainerList[i + theShowItemCount].NotUsed)
                         continue;
 
-                    foundFirst = _VM.MovieContainerList[i + theShowItemCount - 1].NotUsed;
-                    if (!foundFirst)
+                    foundFirst = i + theShowItemCount == 0 || _VM.MovieContainerList[i + theShowItemCount - 1].NotUsed;
+                    if (!foundFirst && countInOneLine > 0)
                     {
                         var remainder = countInOneLine - (i + theShowItemCount) % countInOneLine;
                         i += remainder;
@@ -355,6 +355,8 @@ namespace Cyrofen.MyDVDApp.UserControls
             var lvItem = MovieItems.ItemContainerGenerator.ContainerFromIndex(0) as ListViewItem;
             
             var countInOneLine = (int)MovieItems.ActualWidth / (int)lvItem.ActualWidth;
+            if (countInOneLine == 0)
+                return false;
             int totalRows = _VM.MovieContainerList.Count / countInOneLine;
             bool scrollbarVisable = false;            
 
