@@ -91,8 +91,14 @@ namespace Cyrofen.MyDVDApp.UserControls
                     var childContainer = parent.ItemContainerGenerator.ContainerFromIndex(i) as ItemsControl;
                     TreeViewItem childFound = null;
 
-                    System.EventHandler callBack = delegate
-                    { childFound = GetContainerFromItem(childContainer, item); };
+                    System.EventHandler callBack = null;
+                    callBack = delegate
+                    {
+                        if (childContainer.ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated)
+                            return;
+                        childContainer.ItemContainerGenerator.StatusChanged -= callBack;
+                        childFound = GetContainerFromItem(childContainer, item);
+                    };
 
                     // child not created so created it...
                     if (childContainer != null && childContainer.ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated)
