@@ -146,7 +146,7 @@ namespace Cyrofen.MyDVDApp.Views
             });
 
             if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.dvd
-                && (Utility.UtilityFunction.GetInstalledAppLocalID() == 17 || Utility.UtilityFunction.GetInstalledAppLocalID() == 1041))// Only need to restrict the title in 'de-DE' and ja-jp, other languages no need.
+                && (Utility.UtilityFunction.GetInstalledAppLocalID() == 1031 || Utility.UtilityFunction.GetInstalledAppLocalID() == 1041))// Only need to restrict the title in 'de-DE' and ja-jp, other languages no need.
                 this.DiscVolumeLabel.MaxLength = 10;
         }
 
@@ -2019,7 +2019,6 @@ namespace Cyrofen.MyDVDApp.Views
                             await this.AddOrEditChapterNode(titleTreeNode);
                             if(bShouldResolveChapterNames==true)
                             {
-                               titleTreeNode = titleTreeNode.ParentNode;
                                 UEDVDMenuTreeItemData[] vals = ResolveChapterNodesForNamesFunc(titleTreeNode);
                                 if(vals.Length>0)
                                 {
