@@ -323,11 +323,26 @@ namespace DVDMenuEditor
         }
         
         /// <summary>
-        /// Only suppresses finalization. Advised sinks stay connected until their handlers are
-        /// removed.
+        /// Unadvises every sink still connected, releases the shared connection point and
+        /// suppresses finalization.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    for (int tmpIdx = 0; (tmpIdx < tmpCount); tmpIdx = (tmpIdx + 1))
+                    {
+                        IDSMenuEditorEvents_SinkHelper tmpSinkHelper = ((IDSMenuEditorEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpIdx]));
+                        this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
