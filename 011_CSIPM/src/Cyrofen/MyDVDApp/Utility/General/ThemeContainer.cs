@@ -61,7 +61,9 @@ namespace Cyrofen.MyDVDApp.Utility.General
                 alternateContentFolder = path.GetValue("AlternateContent") as string;
                 alternateContentFolder = alternateContentFolder.Substring(0, alternateContentFolder.LastIndexOf("Content", StringComparison.CurrentCultureIgnoreCase));
             }
-            else if(!string.IsNullOrEmpty(customThemesFolderName))
+            if (path != null)
+                path.Close();
+            if(!string.IsNullOrEmpty(customThemesFolderName))
             {
                 // load user custom theme here
                 string customThemesPath = Path.Combine(CUSTOM_THEMES_ROOT_FOLDER, customThemesFolderName);
@@ -162,7 +164,7 @@ namespace Cyrofen.MyDVDApp.Utility.General
         public async static Task<ICollectionView> GetHDThemesAsync(string appRootPath, string customThemesFolderName, bool is16x9 = true)
         {
             ObservableCollection<UEDVDThemeItem> themes = await LoadTheme(appRootPath, customThemesFolderName, is16x9);
-            ICollectionView collection = CollectionViewSource.GetDefaultView(themes);
+            ICollectionView collection = new ListCollectionView(themes);
             collection.Filter = null;
             collection.Filter = o => (o as UEDVDThemeItem).ThemeStyle == UEThemeStyle.HDTheme;
             
@@ -208,7 +210,7 @@ namespace Cyrofen.MyDVDApp.Utility.General
         public async static Task<ICollectionView> GetSDThemesAsync(string appRootPath, string customThemesFolderName, bool is16x9 = true)
         {
             ObservableCollection<UEDVDThemeItem> themes = await LoadTheme(appRootPath, customThemesFolderName, is16x9);
-            ICollectionView collection = CollectionViewSource.GetDefaultView(themes);
+            ICollectionView collection = new ListCollectionView(themes);
             collection.Filter = null;
             collection.Filter = o => (o as UEDVDThemeItem).ThemeStyle == UEThemeStyle.SDTheme;
             return collection;
