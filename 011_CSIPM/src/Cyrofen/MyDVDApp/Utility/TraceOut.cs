@@ -56,7 +56,7 @@ namespace Cyrofen.MyDVDApp.Utility
 		        m_straMessage = message;
 		        m_iSize = sizeof(int) + sizeof(int) + sizeof(int) + sizeof(uint) + sizeof(bool) + 
                 sizeof(System.Byte) * UTraceSecrets.iSizeTraceComponentName + sizeof(System.Byte) *
-		        message.Length + sizeof(System.Byte);
+		        Math.Min(message.Length, UTraceSecrets.iSizeTraceMessage - 1) + sizeof(System.Byte);
 		        m_iSignature = UTraceSecrets.iSignature;
 		        m_eTraceLevel = (int)level;
 	        }
@@ -213,8 +213,11 @@ namespace Cyrofen.MyDVDApp.Utility
             string strMessage = String.Format(format, arg);
 
             // Include only if request was made
-            if (eInfo != ETraceInfo.eTraceInfoNone && eInfo != ETraceInfo.eTraceInfoMethodLineFile)
+            if (eInfo != ETraceInfo.eTraceInfoNone)
+            {
+                AttachStackTraceInfo(ref strMessage, eInfo);
                 AttachMiscTraceInfo(ref strMessage, eInfo);
+            }
 
             TraceSend(hTraceApp, eLevel, strMessage);
         }
@@ -285,8 +288,11 @@ namespace Cyrofen.MyDVDApp.Utility
             string strMessage = String.Format("Exception: {0} {1} {2}", ex.Message, ex.Source, ex.StackTrace);
 
             // Include only if request was made
-            if (eInfo != ETraceInfo.eTraceInfoNone && eInfo != ETraceInfo.eTraceInfoMethodLineFile)
+            if (eInfo != ETraceInfo.eTraceInfoNone)
+            {
+                AttachStackTraceInfo(ref strMessage, eInfo);
                 AttachMiscTraceInfo(ref strMessage, eInfo);
+            }
 
             TraceSend(hTraceApp, eLevel, strMessage);
         }
