@@ -182,6 +182,7 @@ namespace Cyrofen.MyDVDApp.Models
                     }
                 }
 
+                subNode.ParentNode = this;
                 SubMenus.Add(subNode);
             }
 
