@@ -456,9 +456,9 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         _AppController.EnableAppWnd(false, false, true);
                         if (pendingResourceIDList != null)
                         {
-                            while (pendingResourceIDList.Count > 0)
+                            UEDVDMenuTreeItemData node;
+                            while ((node = PeekPendingThumbnailNode(pendingResourceIDList)) != null)
                             {
-                                UEDVDMenuTreeItemData node = pendingResourceIDList.First();
                                 if (!string.IsNullOrEmpty(node.NodeThumbnailFilePath))
                                 {
                                     try
@@ -479,7 +479,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                     }
                                 }
 
-                                pendingResourceIDList.Remove(node);
+                                lock (pendingResourceIDList)
+                                    pendingResourceIDList.Remove(node);
                                 Thread.Sleep(0);
                             }
                         }
@@ -493,11 +494,20 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
             if (!string.IsNullOrEmpty(node.NodeThumbnailFilePath))
             {
-                loadThumbnailLaterList.Add(node);
+                lock (loadThumbnailLaterList)
+                    loadThumbnailLaterList.Add(node);
             }
             foreach (UEDVDMenuTreeItemData subNode in node.SubMenus)
             {
                 CheckingNodeForLoadThumbnailLater(subNode);
+            }
+        }
+
+        private static UEDVDMenuTreeItemData PeekPendingThumbnailNode(IList<UEDVDMenuTreeItemData> list)
+        {
+            lock (list)
+            {
+                return list.Count > 0 ? list.First() : null;
             }
         }
         /// <summary>
@@ -532,7 +542,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
             if (!string.IsNullOrEmpty(node.NodeThumbnailFilePath))
             {
                 root.NodeThumbnailFilePath = node.NodeThumbnailFilePath;
-                loadThumbnailLaterList.Add(root);
+                lock (loadThumbnailLaterList)
+                    loadThumbnailLaterList.Add(root);
             }
             else
             {
@@ -566,9 +577,9 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     _AppController.EnableAppWnd(false, false, true);
                     if (pendingResourceIDList != null)
                     {
-                        while (pendingResourceIDList.Count > 0)
+                        UEDVDMenuTreeItemData node;
+                        while ((node = PeekPendingThumbnailNode(pendingResourceIDList)) != null)
                         {
-                            UEDVDMenuTreeItemData node = pendingResourceIDList.First();
                             if (!string.IsNullOrEmpty(node.NodeThumbnailFilePath))
                             {
                                 try
@@ -590,7 +601,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                                 }
                             }
 
-                            pendingResourceIDList.Remove(node);
+                            lock (pendingResourceIDList)
+                                pendingResourceIDList.Remove(node);
                             Thread.Sleep(0);
                         }
                     }
