@@ -905,7 +905,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         {
                             string sourceTheme = dlg.FileName;
                             string fileExtension = Path.GetExtension(sourceTheme);
-                            if (String.Compare(Path.GetExtension(sourceTheme), "."+MY_THEME_EXTENSION) == 0)
+                            if (String.Compare(Path.GetExtension(sourceTheme), "."+MY_THEME_EXTENSION, StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 this._AppController.EnableAppWnd(false, false, true);
                                 this._AppController.SetAppWindowBusyText(this._AppController.GetStringResource("Tip_Importing_Theme"));
@@ -953,9 +953,14 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             }
 
-            ExportThemeFolder(tempExtractPath, _CustomThemesFolder, Path.GetFileNameWithoutExtension(dlg.SafeFileName));
+            bool exported = ExportThemeFolder(tempExtractPath, _CustomThemesFolder, Path.GetFileNameWithoutExtension(dlg.SafeFileName));
             UtilityFunction.RemoveDirectoryReadonly(tempExtractPath);
             Directory.Delete(tempExtractPath, true);
+            if (!exported)
+            {
+                MessageBox.Show(_AppController.GetStringResource("Tip_Import_Theme_Failure"));
+                return string.Empty;
+            }
             return Path.Combine(_CustomThemesFolder,Path.GetFileNameWithoutExtension(dlg.SafeFileName),Path.GetFileNameWithoutExtension(dlg.SafeFileName) + THEME_EXTENSION);
 
         }
@@ -1038,7 +1043,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 }
 
                 string maskAttr = elem.GetAttribute("alphaMask");
-                if (!string.IsNullOrEmpty(maskAttr) && !maskAttr.Contains("%CONTENT%"))
+                if (!string.IsNullOrEmpty(maskAttr) && !maskAttr.Contains("%CONTENT%")
+                    && !string.IsNullOrEmpty(alphaMaskAttr) && String.Compare(Path.GetFileName(Path.GetDirectoryName(alphaMaskAttr)), CUSTOM_BUTTONS_STYLE_FOLDER, StringComparison.OrdinalIgnoreCase) == 0)
                 {
 
                     string maskPath = Path.Combine(newFolder, themeName, CUSTOM_BUTTONS_STYLE_FOLDER, Path.GetFileName(maskAttr));
@@ -1292,7 +1298,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         cds = (Win32Constants.COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(Win32Constants.COPYDATASTRUCT));
                         string filename = cds.lpData;
                         string extension = Path.GetExtension(filename);
-                        if (extension.IndexOf(".MyDVD") >= 0)
+                        if (extension.IndexOf(".MyDVD", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
                             TransferCommandLineProjectFileName = filename;
                             OpenProjectCommand.Execute(null);
@@ -1469,6 +1475,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 catch (Exception ex)
                 {
                     System.Diagnostics.Debug.WriteLine("Error of reading transfer file : " + ex.Message);
+                    if (!File.Exists(transferFile))
+                        return null;
                     System.Threading.Thread.Sleep(1000);
                 }
             }
