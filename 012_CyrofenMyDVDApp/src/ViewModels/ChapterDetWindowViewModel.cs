@@ -176,6 +176,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
 
             InitChapterList();
 
+            IsSpinnerVisible = false;
         }
 
         public void Deinit()
@@ -244,7 +245,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     if (isSec)
                         EnableMinusSecBtn = true;
                     else
+                    {
                         EnableMinusMinBtn = true;
+                        EnableMinusSecBtn = _IntervalSec > 0;
+                    }
                 }
                 else if (value == 5 && isSec == true && _IntervalMin == 0)
                 {
@@ -295,7 +299,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         private static string FormatSeconds(double time)
         {
             TimeSpan span = TimeSpan.FromSeconds(time);
-            return string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", span.Hours, span.Minutes, span.Seconds, span.Milliseconds);
+            return string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", span.Hours, span.Minutes, span.Seconds, span.Milliseconds / 10);
         }
 
 
@@ -846,7 +850,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         IsPaused = true;
                     }
 
-                    if (ChapterInfoList.Count == MAX_CHAPTER_NUM)
+                    if (ChapterInfoList.Count(c => !c.IsDeleted) >= MAX_CHAPTER_NUM)
                     {
                         MessageBox.Show(_AppController.GetStringResource("ChapterDet_Max_Chapter_Num"));
                     }
