@@ -524,6 +524,19 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     this.ProgressData.AdditionalText = string.Format(_AppController.GetStringResource("Burn_Progress_Disc_Desp"), (string)(args[0]));
                     this.BurningUIState = UIStateType.Progress;
                 }
+                else if (uiState == UIStateType.Cancel)
+                {
+                    this.CompleteData.ShowDone = true;
+                    this.BurningUIState = UIStateType.Complete;
+                    this.CompleteData.Text = _AppController.GetStringResource("Button_Cancelled");
+                }
+                else if (uiState == UIStateType.ErrorDuringProgress)
+                {
+                    ErrorData.ErrorButtons = ErrorButtons.OkOnly;
+                    ErrorData.Text = (string)args[0];
+                    ErrorData.AdvancedText = (string)args[1];
+                    this.BurningUIState = UIStateType.ErrorDuringProgress;
+                }
             }
             else if (t == BurnTask.BurnDisc)
             {
@@ -585,11 +598,16 @@ namespace Cyrofen.MyDVDApp.ViewModels
             {
                 DispatcherTimer timer = new DispatcherTimer();
                 timer.Interval = new TimeSpan(0, 0, 1);
+                bool viewEnabled = false;
                 timer.Tick += (s, a) =>
                 {
+                    if (!viewEnabled)
+                    {
+                        viewEnabled = true;
+                        this.EnableView = true;
+                        return;
+                    }
                     timer.Stop();
-                    this.EnableView = true;
-                    System.Threading.Thread.Sleep(1000);
                     if (this.GetType() == typeof(AdvancedDVDMakerViewModel))
                         ShowFakePic(false, null, null);
                 };
@@ -693,6 +711,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 if(_BurnTask == BurnTask.BurnDisc)
                 {
                     resourceKey = "Burn_Progress_Disc";
+                }
+                else if (_BurnTask == BurnTask.EraseDisc || _BurnTask == BurnTask.EraseDiscOnly)
+                {
+                    resourceKey = "Burn_Progress_Erase";
                 }
                 Application.Current.Dispatcher.Invoke(
                     () =>
