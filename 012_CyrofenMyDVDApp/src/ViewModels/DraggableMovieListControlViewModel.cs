@@ -319,10 +319,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     if (newTitle != null)
                     {
                         oldTitle.TitleObject = newTitle;
+                        IsTitleListChanged = true;
+                        await DVDProjectManager.Inst.RemoveTitleFromProjectAsync(oldTitleId);
+                        DVDProjectManager.Inst.SetProjectChanged();//for undo/redo operation on magic behavior
                     }
-                    IsTitleListChanged = true;
-                    await DVDProjectManager.Inst.RemoveTitleFromProjectAsync(oldTitleId);
-                    DVDProjectManager.Inst.SetProjectChanged();//for undo/redo operation on magic behavior
                 }
                 catch (UEInstallQuickTimePlayerException)
                 {
@@ -365,7 +365,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
             set
             {
                 _MovieContainerList = value;
-                OnPropertyChanged("MovieList");
+                OnPropertyChanged("MovieContainerList");
             }
         }
 
