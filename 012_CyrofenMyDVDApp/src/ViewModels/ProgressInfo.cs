@@ -135,9 +135,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
             get
             {
                 // Zero shows no text. Otherwise the value is split at 100 into a whole part and a
-                // remainder, each printed as an integer: 450 gives "4.50x" and 1600 gives "16.0x".
+                // remainder, each printed as an integer with the remainder padded to two digits:
+                // 450 gives "4.50x", 405 gives "4.05x" and 1600 gives "16.00x".
                 if (_CurrentSpeed == 0) return string.Empty;
-                else return string.Format("{0:D}.{1:D}x", (int)(_CurrentSpeed / 100d), (int)(_CurrentSpeed % 100d));
+                else return string.Format("{0:D}.{1:D2}x", (int)(_CurrentSpeed / 100d), (int)(_CurrentSpeed % 100d));
             }
         }
 
@@ -146,7 +147,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
             get
             {
                 if (_TargetSpeed == 0) return string.Empty;
-                else return string.Format("{0:D}.{1:D}x", (int)(_TargetSpeed / 100d), (int)(_TargetSpeed % 100d));
+                else return string.Format("{0:D}.{1:D2}x", (int)(_TargetSpeed / 100d), (int)(_TargetSpeed % 100d));
             }
         }
 
