@@ -34,7 +34,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
         public ProjectNameWindowViewModel(IApplicationController appController)
             : base(appController)
         {
-            this.NewProjectFileOfPath = string.IsNullOrEmpty(_AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string) ?
+            this.NewProjectFileOfPath = string.IsNullOrEmpty(_AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string) ||
+                !Directory.Exists(_AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string) ?
                 Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) :
                 _AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string;
 
@@ -98,7 +99,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
         {
             get
             {
-                string fileTypevalue = Path.ChangeExtension(this.NewProjectFileOfName, "MyDVD");
+                string fileTypevalue = this.NewProjectFileOfName.EndsWith(".MyDVD", StringComparison.OrdinalIgnoreCase) ?
+                    this.NewProjectFileOfName : this.NewProjectFileOfName + ".MyDVD";
                 return Path.Combine(this.NewProjectFileOfPath, fileTypevalue);
             }
         }
