@@ -2175,10 +2175,10 @@ namespace Cyrofen.MyDVDApp.Views
                     UEDVDMenuTreeItemData parentMenu = tar.ParentNode;
 
                     NodeOP_RemoveNodeOrResetToPlaceHolder(src);
-                    object obj = DVDProjectManager.Inst.RemoveButtonFromMenu(parentMenu.DSMenuNodeData, src.DSMenuNodeData, true);
+                    object obj = DVDProjectManager.Inst.RemoveButtonFromMenu(src.ParentNode.DSMenuNodeData, src.DSMenuNodeData, true);
                     int submenuIndex = DVDProjectManager.Inst.GetObjectIDFromDSData(obj);
 
-                    Array objs = DVDProjectManager.Inst.LinkButtonToMenu(parentMenu.DSMenuNodeData, submenuIndex, true, false) as Array;
+                    Array objs = DVDProjectManager.Inst.LinkButtonToMenu(parentMenu.DSMenuNodeData, submenuIndex, false, false) as Array;
 
                     // Insert the submenu node
                     src.DSMenuNodeData = (int)objs.GetValue(1);
