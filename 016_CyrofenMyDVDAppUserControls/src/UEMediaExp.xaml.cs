@@ -159,14 +159,16 @@ namespace Cyrofen.MyDVDApp.UserControls
                 var dirs = strFolder.Split(Path.DirectorySeparatorChar);
                 foreach (var dir in dirs)
                 {
+                    UEFolderItem found = string.IsNullOrEmpty(dir) ? curF : null;
                     foreach (var subf in curF.SubFolderList)
                     {
                         if (subf.folderName == dir)
                         {
-                            curF = subf;
+                            found = subf;
                             break;
                         }
                     }
+                    curF = found;
                     if (curF != null)
                     {
                         myc = curF.SubFolderList;
@@ -359,8 +361,14 @@ namespace Cyrofen.MyDVDApp.UserControls
             var lv = sender as ListView;
             if (null != lv)
             {
-                if (e.LeftButton == MouseButtonState.Pressed)
+                if (e.LeftButton == MouseButtonState.Pressed && bStartDrag)
                 {
+                    Vector diff = _startPoint - e.GetPosition(null);
+                    if (Math.Abs(diff.X) < SystemParameters.MinimumHorizontalDragDistance && Math.Abs(diff.Y) < SystemParameters.MinimumVerticalDragDistance)
+                    {
+                        return;
+                    }
+                    bStartDrag = false;
                     List<string> strlist = new List<string>(lv.SelectedItems.Count);
                     foreach (var item in lv.SelectedItems)
                     {
