@@ -48,7 +48,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 get
                 {
                     UEFolderItem myiitem=null;
-                    var root = ThisPC.First();
+                    var root = ThisPC.First(p => p.FolderItemType == UEFolderItem.UEKnownFolders.MyComputer);
                     var projMyVideo = root.SubFolderList.FirstOrDefault(p => p.FolderItemType == UEFolderItem.UEKnownFolders.MyVideo);
                     myiitem = projMyVideo;
                     return myiitem;
@@ -378,6 +378,11 @@ namespace Cyrofen.MyDVDApp.UserControls
                                 }
                             }
                         }
+                        catch (UnauthorizedAccessException)
+                        {
+                            // access denied when try to access the folder
+                            throw;
+                        }
                         catch (Exception ciex)
                         {
                             // access denied when try to access the folder
@@ -447,6 +452,8 @@ namespace Cyrofen.MyDVDApp.UserControls
                         List<UEFileItem> removedSubs = new List<UEFileItem>(10);
 
                         Application.Current.Dispatcher.Invoke(() => { Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Wait; });
+                        try
+                        {
 
                         bool bWithData = this.FileList.Count > 0;
 
@@ -529,7 +536,13 @@ namespace Cyrofen.MyDVDApp.UserControls
                             }
                         }
 
-                        Application.Current.Dispatcher.Invoke(() => { Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Arrow; });
+                        }
+                        catch (UnauthorizedAccessException) { }
+                        catch (IOException) { }
+                        finally
+                        {
+                            Application.Current.Dispatcher.Invoke(() => { Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Arrow; });
+                        }
                     }
                 );
                 return ret;
@@ -593,6 +606,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 deskTopItem.fullPath = KnownFolders.Desktop.Path;
+                deskTopItem.folderName = KnownFolders.Desktop.LocalizedName;
                 MyTeams.SubFolderList.Add(deskTopItem);
 
                 UEFolderItem docItem = new UEFolderItem() { folderName = KnownFolders.Documents.LocalizedName, FolderItemType = UEKnownFolders.Documents };
@@ -603,6 +617,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 docItem.fullPath = KnownFolders.Documents.Path;
+                docItem.folderName = KnownFolders.Documents.LocalizedName;
                 MyTeams.SubFolderList.Add(docItem);
 
                 UEFolderItem downloadItem = new UEFolderItem() { folderName = KnownFolders.Downloads.LocalizedName, FolderItemType = UEKnownFolders.Downloads };
@@ -613,6 +628,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 downloadItem.fullPath = KnownFolders.Downloads.Path;
+                downloadItem.folderName = KnownFolders.Downloads.LocalizedName;
                 MyTeams.SubFolderList.Add(downloadItem);
 
                 UEFolderItem musicItem = new UEFolderItem() { folderName = KnownFolders.Music.LocalizedName, FolderItemType = UEKnownFolders.MyMusic };
@@ -623,6 +639,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 musicItem.fullPath = KnownFolders.Music.Path;
+                musicItem.folderName = KnownFolders.Music.LocalizedName;
                 MyTeams.SubFolderList.Add(musicItem);
 
                 UEFolderItem picItem = new UEFolderItem() { folderName = KnownFolders.Pictures.LocalizedName, FolderItemType = UEKnownFolders.MyPhoto };
@@ -633,6 +650,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 picItem.fullPath = KnownFolders.Pictures.Path;
+                picItem.folderName = KnownFolders.Pictures.LocalizedName;
                 MyTeams.SubFolderList.Add(picItem);
 
                 UEFolderItem vidItem = new UEFolderItem() { folderName = KnownFolders.Videos.LocalizedName, FolderItemType = UEKnownFolders.MyVideo };
@@ -643,6 +661,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                 }
 
                 vidItem.fullPath = KnownFolders.Videos.Path;
+                vidItem.folderName = KnownFolders.Videos.LocalizedName;
                 MyTeams.SubFolderList.Add(vidItem);
                 var dis = DriveInfo.GetDrives().ToList();
                 dis.ForEach(
@@ -726,14 +745,16 @@ namespace Cyrofen.MyDVDApp.UserControls
                 {
                     _fullFileName = value;
                     fileName = new FileInfo(fullFileName).Name;
-                    var sf = ShellFile.FromFilePath(value);
-                    if ((ShellObject)sf != null)
+                    using (var sf = ShellFile.FromFilePath(value))
                     {
-                        FilePropertiesString = RetrieveFileMetaData(sf);
-                        Application.Current.Dispatcher.Invoke(() =>
+                        if ((ShellObject)sf != null)
                         {
-                            iconSource = ((ShellObject)sf).Thumbnail.MediumBitmapSource;
-                        });
+                            FilePropertiesString = RetrieveFileMetaData(sf);
+                            Application.Current.Dispatcher.Invoke(() =>
+                            {
+                                iconSource = ((ShellObject)sf).Thumbnail.MediumBitmapSource;
+                            });
+                        }
                     }
 
                 }
