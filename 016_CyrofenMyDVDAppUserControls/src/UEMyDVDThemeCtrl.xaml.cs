@@ -170,7 +170,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                     }
                 }
 
-                if (UEDVDThemeChanged != null)
+                if (bd != null)
                 {
                     if (!string.IsNullOrEmpty(bd.Name))
                     {
@@ -209,7 +209,7 @@ namespace Cyrofen.MyDVDApp.UserControls
                         dti.SelectedChapterOrMenu = dvdkind;
 
                         SetThemeItemInfo(dti, dvdkind);
-                        UEDVDThemeChanged(this, new UEDVDThemeItemSelectionChangedArge() { ThemeItem = dti, SelectedThemeItemKind = dvdkind });
+                        UEDVDThemeChanged?.Invoke(this, new UEDVDThemeItemSelectionChangedArge() { ThemeItem = dti, SelectedThemeItemKind = dvdkind });
                     }
                 }
             }
