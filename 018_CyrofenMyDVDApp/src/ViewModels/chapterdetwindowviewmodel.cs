@@ -749,7 +749,6 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 if (item.IsSelected)
                 {
                     shouldEnableEdit = true;
-                    break;
                 }
             }
 
@@ -1095,7 +1094,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     if (mrkData.fTime < 0)
                         mrkData.fTime = 0;
 
-                    if (!HandleCloseIssue(mrkData.fTime))
+                    if (!Application.Current.Dispatcher.Invoke(() => HandleCloseIssue(mrkData.fTime)))
                         continue; // the processing of this chapter will be cancelled due to user choice
 
                     Application.Current.Dispatcher.Invoke(new Action(() =>
@@ -1159,7 +1158,8 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     {
                         foreach (ChapterInfo closeCapter in closeChapters)
                         {
-                            RemoveChapter(closeCapter);
+                            if (closeCapter != ChapterInfoList[0]) // the first chapter must never be removed
+                                RemoveChapter(closeCapter);
                         }
 
                         return true;
@@ -1240,6 +1240,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                 if (!IsPaused)
                 {
                     _GraphMgr.PauseGraph();
+                    IsPaused = true;
                 }
 
                 IMarker marker = _Production as IMarker;
