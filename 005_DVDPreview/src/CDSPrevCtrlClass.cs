@@ -92,7 +92,7 @@ _IDSPrevCtrlEvents_Event
   [MethodImpl(MethodImplOptions.InternalCall)]
   [DispId(18)]
   public virtual extern void GetGraphManager(
-    [In] [MarshalAs(UnmanagedType.IUnknown)] ref object ppGraphManager);
+    [In] [Out] [MarshalAs(UnmanagedType.IUnknown)] ref object ppGraphManager);
 
   [DispId(19)]
   [MethodImpl(MethodImplOptions.InternalCall)]
@@ -104,7 +104,7 @@ _IDSPrevCtrlEvents_Event
 
   [MethodImpl(MethodImplOptions.InternalCall)]
   [DispId(21)]
-  public virtual extern void IsPlaying([In] ref bool pbIsPlaying);
+  public virtual extern void IsPlaying([In] [Out] ref bool pbIsPlaying);
 
   [MethodImpl(MethodImplOptions.InternalCall)]
   [DispId(22)]
