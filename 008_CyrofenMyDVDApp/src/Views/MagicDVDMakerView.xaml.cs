@@ -78,7 +78,7 @@ namespace Cyrofen.MyDVDApp.Views
             });
             
             if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject 
-                && (UtilityFunction.GetInstalledAppLocalID() == 17 || UtilityFunction.GetInstalledAppLocalID() == 1041))
+                && (UtilityFunction.GetInstalledAppLocalID() == 1031 || UtilityFunction.GetInstalledAppLocalID() == 1041))
             {
                 this.DiscVolumeLabel.MaxLength = 10;
             }

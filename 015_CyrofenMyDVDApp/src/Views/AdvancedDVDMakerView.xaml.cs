@@ -141,7 +141,7 @@ namespace Cyrofen.MyDVDApp.Views
             });
 
             if (DVDProjectManager.Inst.ProjectType == MyDVDProjectType.DVDProject
-                && (UtilityFunction.GetInstalledAppLocalID() == 17 || UtilityFunction.GetInstalledAppLocalID() == 1041))
+                && (UtilityFunction.GetInstalledAppLocalID() == 1031 || UtilityFunction.GetInstalledAppLocalID() == 1041))
             {
                 DiscVolumeLabel.MaxLength = 10;
             }
