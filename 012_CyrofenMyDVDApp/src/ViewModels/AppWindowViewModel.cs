@@ -1303,7 +1303,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                             TransferCommandLineProjectFileName = filename;
                             OpenProjectCommand.Execute(null);
                         }
-                        else if (extension.IndexOf(".xml") >= 0)
+                        else if (extension.IndexOf(".xml", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
                             object obj = ParseTransferNode(filename);
                             if (obj != null)
