@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -394,7 +395,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
                         IsPaused = true;
                     }
 
-                    if (ChapterInfoList.Count == MAX_CHAPTER_NUM)
+                    if (ChapterInfoList.Count(c => !c.IsDeleted) >= MAX_CHAPTER_NUM)
                     {
                         MessageBox.Show(_AppController.GetStringResource("ChapterDet_Max_Chapter_Num"));
                     }
@@ -805,7 +806,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
                     if (isSec)
                         EnableMinusSecBtn = true;
                     else
+                    {
                         EnableMinusMinBtn = true;
+                        EnableMinusSecBtn = _IntervalSec > 0;
+                    }
                 }
                 else if (value == 5 && isSec && _IntervalMin == 0)
                 {
@@ -848,7 +852,7 @@ namespace Cyrofen.MyDVDApp.ViewModels
         private static string FormatSeconds(double time)
         {
             TimeSpan span = TimeSpan.FromSeconds(time);
-            return string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", span.Hours, span.Minutes, span.Seconds, span.Milliseconds);
+            return string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", span.Hours, span.Minutes, span.Seconds, span.Milliseconds / 10);
         }
 
         public string VideoDuration
