@@ -34,7 +34,7 @@ namespace MyDVDApp.Tests
         {
             Assert.Throws<ArgumentException>(() => new CryptLib("short", IV));
             Assert.Throws<ArgumentException>(() => new CryptLib(Key, "1234567"));
-            Assert.Throws<ArgumentNullException>(() => new CryptLib(Key, ""));
+            Assert.Equal("IV", Assert.Throws<ArgumentNullException>(() => new CryptLib(Key, "")).ParamName);
         }
     }
 }

@@ -17,7 +17,8 @@ namespace MyDVDApp.Tests
             string documents = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string source = Path.Combine(documents, "Ocean");
             Directory.CreateDirectory(Path.Combine(source, "Background"));
-            File.WriteAllText(Path.Combine(source, "Ocean.dmsd"), "<Theme><Menu background=\"old/Ocean_main.dmsm\" audio=\"old/wave.mp3\" /></Theme>");
+            File.WriteAllText(Path.Combine(source, "Ocean.dmsd"), "<Theme><Menu background=\"old/Ocean_main.dmsm\" audio=\"old/wave.mp3\" />"
+                + "<Overlay alphaMask=\"old/Mask/edge.png\" /><Overlay alphaMask=\"old/Overlays/button.png\" /></Theme>");
             File.WriteAllText(Path.Combine(source, "Ocean_main.dmsm"), "<Background><fileName>old/sea.jpg</fileName></Background>");
             File.WriteAllText(Path.Combine(source, "Ocean_chap.dmsm"), "<Background />");
             foreach (string png in new[] { "chapm", "mainm", "thmbn" })
@@ -36,6 +37,9 @@ namespace MyDVDApp.Tests
                 XmlElement menu = (XmlElement)dmsd.GetElementsByTagName("Menu")[0];
                 Assert.Equal(Path.Combine(theme, "Mine_main.dmsm"), menu.GetAttribute("background"));
                 Assert.Equal(Path.Combine(theme, "Background", "wave.mp3"), menu.GetAttribute("audio"));
+                XmlNodeList overlays = dmsd.GetElementsByTagName("Overlay");
+                Assert.Equal(Path.Combine(theme, "Mask", "edge.png"), ((XmlElement)overlays[0]).GetAttribute("alphaMask"));
+                Assert.Equal(Path.Combine(theme, "Overlays", "button.png"), ((XmlElement)overlays[1]).GetAttribute("alphaMask"));
                 Assert.Contains(Path.Combine(theme, "Background", "sea.jpg"), File.ReadAllText(Path.Combine(theme, "Mine_main.dmsm")));
                 Assert.True(File.Exists(Path.Combine(theme, "Mine_thmbn.png")) && File.Exists(Path.Combine(theme, "Background", "sea.jpg")));
             }
@@ -48,7 +52,7 @@ namespace MyDVDApp.Tests
         [Fact]
         public void ThemeThatFailedToExportIsListedWithoutItsFolder()
         {
-            // ImportTheme returns the path under the documents even when the export failed.
+            // A theme file whose folder is gone.
             string missing = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetRandomFileName(), "Mine", "Mine.dmsd");
 
             UEDVDThemeItem item = new UEDVDThemeItem() { ThemeStyleName = missing };
