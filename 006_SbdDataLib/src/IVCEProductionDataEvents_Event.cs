@@ -1,7 +1,7 @@
 /*
  * The managed event surface of the production's IVCEProductionDataEvents source interface: one
  * event per method, which the event provider wires to the connection point, and the handler
- * delegates that Interop.SbdDataLib.2.cs does not already declare.
+ * delegates that IVCEProductionData.cs does not already declare.
  */
 namespace SbdDataLib
 {

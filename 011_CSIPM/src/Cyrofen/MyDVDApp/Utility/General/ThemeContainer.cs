@@ -151,11 +151,11 @@ namespace Cyrofen.MyDVDApp.Utility.General
             if (!System.IO.File.Exists(thmbnFile))
                 return false;
 
-            string mainmId2ance = Path.Combine(themeFolder, String.Format("{0}_main.dmsm", mainBackground));
-            if (!System.IO.File.Exists(mainmId2ance))
+            string mainDmsmFile = Path.Combine(themeFolder, String.Format("{0}_main.dmsm", mainBackground));
+            if (!System.IO.File.Exists(mainDmsmFile))
                 return false;
-            string chapmId2ance = Path.Combine(themeFolder, String.Format("{0}_chap.dmsm", mainBackground));
-            if (!System.IO.File.Exists(chapmId2ance))
+            string chapDmsmFile = Path.Combine(themeFolder, String.Format("{0}_chap.dmsm", mainBackground));
+            if (!System.IO.File.Exists(chapDmsmFile))
                 return false;
 
             return true;
