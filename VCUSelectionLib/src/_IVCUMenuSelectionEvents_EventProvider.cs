@@ -125,6 +125,15 @@ namespace VCUSelectionLib {
         /// Runs Finalize at once and suppresses the later finalizer call.
         /// </summary>
         public void Dispose() {
+            lock (this) {
+                if (this.m_ConnectionPoint != null) {
+                    foreach (_IVCUMenuSelectionEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
