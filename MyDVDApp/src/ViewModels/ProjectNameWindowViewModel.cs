@@ -34,10 +34,10 @@ namespace Cyrofen.MyDVDApp.ViewModels
         public ProjectNameWindowViewModel(IApplicationController appController)
             : base(appController)
         {
-            this.NewProjectFileOfPath = string.IsNullOrEmpty(_AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string) ||
-                !Directory.Exists(_AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string) ?
+            string savedFolder = _AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string;
+            this.NewProjectFileOfPath = !Directory.Exists(savedFolder) ?
                 Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) :
-                _AppController.GetSetting("DefaultSavedProjectFolder4NewProject") as string;
+                savedFolder;
 
             string today = System.DateTime.Now.ToShortDateString().Replace(
                 System.Globalization.DateTimeFormatInfo.CurrentInfo.DateSeparator, "_");
