@@ -172,11 +172,11 @@ namespace Cyrofen.MyDVDApp.Views
 
             if (oldSelectedTheme != null)
             {
-                UEDVDThemeItem newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(oldSelectedTheme.ThemeKeyName, obj == UEMenuStyle.DVD16x9);
+                UEDVDThemeItem newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(oldSelectedTheme.ThemeKeyName, obj != UEMenuStyle.DVD4x3);
                 if (newSelectedtheme == null)
                 {
                     string defaultThemeKeyName = Path.GetFileNameWithoutExtension(Settings.Default.DefaultProjectTheme);
-                    newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(defaultThemeKeyName, obj == UEMenuStyle.DVD16x9);
+                    newSelectedtheme = ThemeContainer.FindThemeByThemeKeyName(defaultThemeKeyName, obj != UEMenuStyle.DVD4x3);
                 }
 
                 _VM.ThemeSelectionCtrlVM.SelectedThemeItem = newSelectedtheme;
