@@ -84,21 +84,27 @@ namespace VCUSelectionLib
 	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
 	[Guid("35FFEAF0-DAD8-4F50-8ABE-99AC3E5A9DE7")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface IVCUSelectionEvents
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1)]
 		void SelectionCleared([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In][MarshalAs(UnmanagedType.U4)] uint dwCookie);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(2)]
 		void SelectionAdded([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In][MarshalAs(UnmanagedType.U4)] uint dwAddedSelection, [In] int bSelectionCleared, [In][MarshalAs(UnmanagedType.U4)] uint dwCookie);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(3)]
 		void SelectionRemoved([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In][MarshalAs(UnmanagedType.U4)] uint dwAddedSelection, [In][MarshalAs(UnmanagedType.U4)] uint dwCookie);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(4)]
 		void MultipleSelectionAdded([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In] int bSelectionCleared, [In][MarshalAs(UnmanagedType.U4)] uint dwCookie);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(5)]
 		void MultipleSelectionRemoved([In][MarshalAs(UnmanagedType.U4)] uint dwVCST, [In][MarshalAs(UnmanagedType.U4)] uint dwCookie);
 	}
 
